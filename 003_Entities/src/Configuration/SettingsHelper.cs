@@ -1,0 +1,18 @@
+using Newtonsoft.Json;
+using System.IO;
+
+namespace Entities.Configuration
+{
+    public static class SettingsHelper
+    {
+        public static string GetDbFolder()
+        {
+            // Path is relative to the working directory and uses a backslash separator; missing
+            // file throws.
+            var text = File.ReadAllText(@"Configuration\Settings.json");
+            var settings = JsonConvert.DeserializeObject<Settings>(text);
+
+            return settings.DbFolder;
+        }
+    }
+}

@@ -1,0 +1,123 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using Newtonsoft.Json;
+using ZaltaFen.Model;
+
+namespace ZaltaFen.Proxies
+{
+    /// <summary>
+    /// Wraps a list of customers for the legacy host; every IList member forwards to the wrapped
+    /// list.
+    /// </summary>
+    public class Korisnici : IList<Korisnik>
+    {
+        private List<Korisnik> _instanca;
+
+        public Korisnici()
+        {
+            _instanca = new List<Korisnik>();
+        }
+
+        /// <summary>
+        /// Keeps the caller's list by reference; no copy is made.
+        /// </summary>
+        public Korisnici(List<Korisnik> _instance)
+        {
+            _instanca = _instance;
+        }
+
+        public static Korisnici InstanceFromJsonText(string jsonText)
+        {
+            List<Korisnik> _instance;
+            // A null result (from the text "null") is wrapped as is, and Count or indexing then
+            // throws.
+            _instance = JsonConvert.DeserializeObject<List<Korisnik>>(jsonText);
+            var _result = new Korisnici(_instance );
+            return _result;
+        }
+
+        public static Korisnici GetListFromJsonFile(string jsonFile)
+        {
+            // File read errors are not caught here.
+            string _jsonString = File.ReadAllText(jsonFile);
+            Korisnici _result = InstanceFromJsonText(_jsonString);
+            return _result;
+        }
+
+        private List<Korisnik> Getlist()
+        {
+            return _instanca;
+        }
+
+
+        public Korisnik this[int index]
+        {
+            get { return _instanca[index]; }
+            set { _instanca[index] = value; }
+        }
+
+        public int Count => _instanca.Count;
+        public bool IsReadOnly => ((ICollection<Korisnik>)_instanca).IsReadOnly;
+        public void Add(Korisnik item)
+        {
+            _instanca.Add(item);
+        }
+
+        public void Clear()
+        {
+            _instanca.Clear();
+        }
+
+        public bool Contains(Korisnik item)
+        {
+            return _instanca.Contains(item);
+        }
+
+        public void CopyTo(Korisnik[] array, int arrayIndex)
+        {
+            _instanca.CopyTo(array, arrayIndex);
+        }
+
+        public IEnumerator<Korisnik> GetEnumerator()
+        {
+            return _instanca.GetEnumerator();
+        }
+
+        public int IndexOf(Korisnik item)
+        {
+            return _instanca.IndexOf(item);
+        }
+
+        public void Insert(int index, Korisnik item)
+        {
+            _instanca.Insert(index, item);
+        }
+
+        public bool Remove(Korisnik item)
+        {
+            return _instanca.Remove(item);
+        }
+
+        public void RemoveAt(int index)
+        {
+            _instanca.RemoveAt(index);
+        }
+
+        IEnumerator IEnumerable.GetEnumerator()
+        {
+            return _instanca.GetEnumerator();
+        }
+
+        /// <summary>
+        /// Builds a billing-point wrapper around the customer's own ObracunskaMjesta list, so edits
+        /// through it change that customer; an out-of-range index throws.
+        /// </summary>
+        public ObracunskaMesta GetObracunskaMesta(int index)
+        {
+           var _result = new ObracunskaMesta(this[index].ObracunskaMjesta);
+           return _result; 
+        }
+    }
+}
