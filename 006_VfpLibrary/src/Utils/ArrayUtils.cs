@@ -18,7 +18,7 @@ namespace VfpLibrary.Utils
             // another way before listing.
             if (string.IsNullOrEmpty(cPath))
             {
-                cPath = Path.GetFullPath(cFileSkeleton);
+                cPath = Path.GetDirectoryName(Path.GetFullPath(cFileSkeleton));
                 if (string.IsNullOrEmpty(cPath))
                 {
                     cPath = Directory.GetCurrentDirectory();
