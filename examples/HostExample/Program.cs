@@ -1,5 +1,6 @@
 // Does the host's part: calls each library as the VFP program would, on a little input of its own,
 // and prints what comes back.
+using VFPScriptingLib;
 using VfpLibrary.Extensions.Strings;
 using VfpLibrary.Utils;
 
@@ -16,5 +17,18 @@ foreach (var entry in ArrayUtils.Adir(Path.Combine(work, "*.txt"), "R"))
     Console.WriteLine($"Adir: {entry.FileName} {entry.FileSize} {entry.LastAccessDate} {entry.FileAttribute}");
 FileUtils.SetAttributes(file, "");
 Console.WriteLine($"Transform: {Common.Transform(new DateTime(2024, 9, 30), "dd.MM.yyyy")} {Common.Transform(new[] { 1, 2 })}  VarType: {Common.VarType(1.5m)}  NVL: {Common.NVL(null, "zamena")}  KeyBoard: {Common.KeyBoard("{ENTER}")}");
+
+Console.WriteLine("== VFPScriptingLib");
+var engine = new Engine(work);
+Console.WriteLine($"ExecuteScript: {engine.ExecuteScript("var n = 6; n * 7")}  ContinueScript: {engine.ContinueScript("n += 1; n")}  GetScriptVarValue: {engine.GetScriptVarValue("n")}");
+var host = Console.Out;
+engine.UseConsole = true;
+engine.ExecuteScript("Console.WriteLine(\"iz skripte\"); new[] { \"a\", \"b\" }.Dump(\"Dump\");");
+Console.SetOut(host);
+engine.UseConsole = false;
+Console.WriteLine($"Console.txt: {File.ReadAllText(Path.Combine(work, "Console.txt")).ReplaceLineEndings(" | ")}");
+Console.WriteLine($"Greška: {engine.ExecuteScript("int x = \"a\";") ?? "null"} / {engine.cErrorMsg}");
+engine.Compile("public static class Zbir { public static int Saberi(int a, int b) => a + b; }", "Zbir");
+Console.WriteLine($"Compile: Zbir.Saberi(2, 3) = {engine.GetCompiledAssembly().GetType("Zbir").GetMethod("Saberi").Invoke(null, new object[] { 2, 3 })}");
 
 Directory.Delete(work, true);
