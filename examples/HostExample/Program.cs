@@ -1,9 +1,14 @@
 // Does the host's part: calls each library as the VFP program would, on a little input of its own,
 // and prints what comes back.
+using Entities.Configuration;
+using Entities.Mail;
+using SendMailApi.MailUtility;
 using VFPScriptingLib;
 using VfpLibrary.Extensions.Strings;
 using VfpLibrary.Utils;
 
+// VFP runs from its own folder; here that is the build output, where Configuration/Settings.json lies.
+Directory.SetCurrentDirectory(AppContext.BaseDirectory);
 var work = Directory.CreateTempSubdirectory("host").FullName;
 
 Console.WriteLine("== VfpLibrary");
@@ -30,5 +35,24 @@ Console.WriteLine($"Console.txt: {File.ReadAllText(Path.Combine(work, "Console.t
 Console.WriteLine($"Greška: {engine.ExecuteScript("int x = \"a\";") ?? "null"} / {engine.cErrorMsg}");
 engine.Compile("public static class Zbir { public static int Saberi(int a, int b) => a + b; }", "Zbir");
 Console.WriteLine($"Compile: Zbir.Saberi(2, 3) = {engine.GetCompiledAssembly().GetType("Zbir").GetMethod("Saberi").Invoke(null, new object[] { 2, 3 })}");
+
+Console.WriteLine("== Entities and SendMailApi.MailUtility");
+Console.WriteLine($"GetDbFolder: {SettingsHelper.GetDbFolder()}");
+// The SMTP server on this machine: SMTP_PORT names its port (see README).
+var smtpPort = int.Parse(Environment.GetEnvironmentVariable("SMTP_PORT") ?? "2525");
+try
+{
+    SendMailLib.SendEmail(new EmailDTO
+    {
+        smtpClient = "127.0.0.1", port = smtpPort, username = "", password = "", senderEmail = "vfp@example.com",
+        receptionsList = new List<string> { "kupac@example.com" }, subject = "Račun", body = "U prilogu je račun.", signature = "VFP",
+        attachmentList = new List<AttachmentDTO> { new AttachmentDTO { Type = AttachmentType.pdf, FileName = "racun", Data = Convert.ToBase64String("%PDF-1.4"u8.ToArray()) } }
+    });
+    Console.WriteLine($"SendEmail: sent to 127.0.0.1:{smtpPort}");
+}
+catch (Exception ex)
+{
+    Console.WriteLine($"SendEmail: {ex.Message}");
+}
 
 Directory.Delete(work, true);

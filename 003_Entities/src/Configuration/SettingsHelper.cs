@@ -7,9 +7,8 @@ namespace Entities.Configuration
     {
         public static string GetDbFolder()
         {
-            // Path is relative to the working directory and uses a backslash separator; missing
-            // file throws.
-            var text = File.ReadAllText(@"Configuration\Settings.json");
+            // Path is relative to the working directory; missing file throws.
+            var text = File.ReadAllText(Path.Combine("Configuration", "Settings.json"));
             var settings = JsonConvert.DeserializeObject<Settings>(text);
 
             return settings.DbFolder;

@@ -3,11 +3,13 @@ namespace Entities.Mail
     public enum AttachmentType
     {
         pdf,
-        txt
+        txt,
+        Image,
+        PDF = pdf
     }
 
     /// <summary>
-    /// Attachment carried with a mail; Type limits file kinds to pdf or txt.
+    /// Attachment carried with a mail; Type limits file kinds to pdf, txt or Image.
     /// </summary>
     public class AttachmentDTO
     {

@@ -1,0 +1,10 @@
+using Entities.Configuration;
+
+public class SettingsTests
+{
+    [Fact]
+    public void GetDbFolderReadsTheShippedSettings()
+    {
+        Assert.Equal("Data", SettingsHelper.GetDbFolder());
+    }
+}
