@@ -3,7 +3,10 @@
 using Entities.Configuration;
 using Entities.Mail;
 using SendMailApi.MailUtility;
+using KzoReader;
 using VFPScriptingLib;
+using ZaltaFen.Model;
+using ZaltaFen.Proxies;
 using VfpLibrary.Extensions.Strings;
 using VfpLibrary.Utils;
 
@@ -54,5 +57,32 @@ catch (Exception ex)
 {
     Console.WriteLine($"SendEmail: {ex.Message}");
 }
+
+Console.WriteLine("== KzoReader");
+// The card reader stand-in reads the card in the reader from the file that KZO_CARD_FILE names.
+var cardFile = Path.Combine(work, "kartica.json");
+File.WriteAllText(cardFile, """
+    { "Reader": "Citac 0",
+      "ZKFixedPersoBlock": { "InsurantNumber": "12345678901", "LastName": "Петровић", "FirstName": "Ана", "DateOfBirth": "1980-05-17T00:00:00" },
+      "ZKVariablePersoBlock": { "CardID": "K1", "DateOfExpiry": "2030-01-31T00:00:00", "DateOfExpirySpecified": true },
+      "ZKDocumentBlock": { "InsurerName": "RFZO", "CardID": "K1" },
+      "ZKVariableAdminBlock": { "CardID": "K1", "Street": "Glavna", "Place": "Beograd" } }
+    """);
+Environment.SetEnvironmentVariable("KZO_CARD_FILE", cardFile);
+var card = KzoReaderProxy.GetInstance().ReadData();
+Console.WriteLine($"ReadData: {card.ZkFixedPersoBlock.LastName.CirToLat()} {card.ZkFixedPersoBlock.InsurantNumber} {card.ZkFixedPersoBlock.DateOfBirth:dd.MM.yyyy}, {card.ZkDocumentBlock.InsurerName} {card.ZkVariablePersoBlock.DateOfExpiry:dd.MM.yyyy}, {card.ZkVariableAdminBlock.Street} {card.ZkVariableAdminBlock.Place}");
+card.ZkVariableAdminBlock.Street = "Nova";
+object stored = null;
+card.ZkVariableAdminBlock.Store(ref stored);
+KzoReaderProxy.GetInstance().Reset();
+var again = KzoReaderProxy.GetInstance().ReadData();
+again.ZkVariableAdminBlock.Load(ref stored);
+Console.WriteLine($"Reset, ReadData, Load: {again.ZkVariableAdminBlock.Street}");
+
+Console.WriteLine("== ZaltaFen");
+var korisnici = Korisnici.InstanceFromJsonText("""[ { "Id": 1, "Naziv": "Marko", "ObracunskaMjesta": [ { "Id": 10, "Oznaka": "OM-1" } ] } ]""");
+korisnici.GetObracunskaMesta(0).Add(new ObracunskoMjesto { Id = 11, Oznaka = "OM-2" });
+Console.WriteLine($"Korisnici: {korisnici.Count}, {korisnici[0].Naziv}, obračunska mjesta {string.Join(", ", korisnici[0].ObracunskaMjesta.Select(m => m.Oznaka))}");
+Console.WriteLine($"OdvozOtpada.ToJson: {new OdvozOtpada(5, "E-1", "B-1", vrijeme: new DateTime(2024, 2, 3), vrstaOtpada: "papir").ToJson().ReplaceLineEndings(" ")}");
 
 Directory.Delete(work, true);
