@@ -1,5 +1,4 @@
 using ClosedXML.Excel;
-using ClosedXML.Report.Options;
 using System.Globalization;
 using VfpLibrary.Extensions.Strings;
 
@@ -259,7 +258,7 @@ namespace CsExportXlsx
 
         public IXLHyperlinks Hyperlinks
         {
-            get { return coll.Hyperlinks; }
+            get { return coll.Worksheet.Hyperlinks; }
         }
 
         public IXLRangeAddress RangeAddress

@@ -73,7 +73,7 @@ public partial class csExportHelper
         return workbook.FindRows(predicate);
     }
 
-    public IXLNamedRange NamedRange (string rangeName)
+    public IXLDefinedName NamedRange (string rangeName)
     {
         return workbook.NamedRange(rangeName);
     }
@@ -160,7 +160,7 @@ public partial class csExportHelper
 
         if (allowedElements == 0)
         {
-            return this.workbook.Protect(XLWorkbookProtectionElements.Nothing);
+            return this.workbook.Protect(XLWorkbookProtectionElements.None);
         }
 
         else if (allowedElements == 1)
@@ -180,7 +180,7 @@ public partial class csExportHelper
 
         else
         {
-            return this.workbook.Protect(XLWorkbookProtectionElements.Nothing);
+            return this.workbook.Protect(XLWorkbookProtectionElements.None);
         }
 
     }

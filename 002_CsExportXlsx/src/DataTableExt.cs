@@ -17,7 +17,7 @@ namespace CsExportXlsx
     public static class DataTableExt
     {
 
-        public static DataSet XmlFileToDataSet(string xmlFile, string encoding = "UTF8")
+        public static DataSet XmlFileToDataSet(this string xmlFile, string encoding = "UTF8")
         {
             string strRText = xmlFile.FileToStr(encoding);
             DataSet dataSet = XmlStringToDataSet(strRText);
@@ -44,7 +44,7 @@ namespace CsExportXlsx
         /// <summary>
         /// Returns null for null or empty input rather than an empty DataSet.
         /// </summary>
-        public static DataSet XmlStringToDataSet(string xml)
+        public static DataSet XmlStringToDataSet(this string xml)
         {
             DataSet ds = null;
 
@@ -229,7 +229,7 @@ namespace CsExportXlsx
 	        public string datatype { get; set; }
         }
 
-        public static DataTable TabDelimitedToDataTable(string filename, string csvShema = "", string tableName = "tabela",
+        public static DataTable TabDelimitedToDataTable(this string filename, string csvShema = "", string tableName = "tabela",
 	        bool isUTF8 = false)
         {
 
@@ -432,6 +432,10 @@ namespace CsExportXlsx
 							        }
 						        }
 					        }
+					        else
+					        {
+						        dr[fldName] = rows[i];
+					        }
 				        }
 				        else
 				        {
@@ -498,7 +502,7 @@ namespace CsExportXlsx
             return dt;
         }
 
-        public static void SaveStringBuilderData(StringBuilder data, string filePath) 
+        public static void SaveStringBuilderData(this StringBuilder data, string filePath) 
         {
 	        // WriteLine adds a newline after the data, so the file ends with a line break that the
 	        // builders themselves omit.

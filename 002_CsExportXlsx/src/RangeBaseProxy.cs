@@ -232,7 +232,7 @@ namespace CsExportXlsx
         public string FormulaR1C1 { set => rangebase.FormulaR1C1 = value; }
         public bool ShareString { set => rangebase.ShareString = value; }
 
-        public IXLHyperlinks Hyperlinks { get => rangebase.Hyperlinks; }
+        public IXLHyperlinks Hyperlinks { get => rangebase.Worksheet.Hyperlinks; }
         public IXLRangeAddress RangeAddress { get => rangebase.RangeAddress; }
 
         /// <summary>

@@ -81,7 +81,7 @@ namespace CsExportXlsx
 		}
 		public IXLHyperlinks Hyperlinks
 		{
-			get { return rangeColumn.Hyperlinks; }
+			get { return rangeColumn.Worksheet.Hyperlinks; }
 		}
 		public IXLRangeAddress RangeAddress
 		{

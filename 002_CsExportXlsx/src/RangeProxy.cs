@@ -920,7 +920,7 @@ namespace CsExportXlsx
         // Method for Hyperlinks
         public IXLHyperlinks Hyperlinks
         {
-            get { return range.Hyperlinks; }
+            get { return range.Worksheet.Hyperlinks; }
         }
 
         // Method for AddConditionalFormat

@@ -99,7 +99,7 @@ namespace CsExportXlsx
             set { rangeRow.ShareString = value; }
         }
 
-        public IXLHyperlinks Hyperlinks { get { return rangeRow.Hyperlinks; } }
+        public IXLHyperlinks Hyperlinks { get { return rangeRow.Worksheet.Hyperlinks; } }
 
         public IXLRangeAddress RangeAddress { get { return rangeRow.RangeAddress; } }
 

@@ -235,7 +235,7 @@ namespace CsExportXlsx
       public string FormulaArrayA1 { set { row.FormulaArrayA1 = value; } }
       public string FormulaR1C1 { set { row.FormulaR1C1 = value; } }
       public bool ShareString { set { row.ShareString = value; } }
-      public IXLHyperlinks Hyperlinks { get { return row.Hyperlinks; } }
+      public IXLHyperlinks Hyperlinks { get { return row.Worksheet.Hyperlinks; } }
       public IXLRangeAddress RangeAddress { get { return row.RangeAddress; } }
 
       public RowProxy Hide()

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using VfpSharp;
 using ClosedXML.Excel;
-using ClosedXML.Report;
 using System.Globalization;
 using System.Collections;
 using System.Data;
@@ -158,10 +157,9 @@ namespace CsExportXlsx
 							set => table.ShareString = value;
 						}
         /// <summary>
-        /// Returns the desired HyperLink type for this range.
-        /// This applies only if the range is only one cell (otherwise returns null).
+        /// Returns the hyperlinks of the table's worksheet.
         /// </summary>
-		public IXLHyperlinks		Hyperlinks		=> 	table.Hyperlinks;
+		public IXLHyperlinks		Hyperlinks		=> 	table.Worksheet.Hyperlinks;
 		
         /// <summary>Gets the range address.</summary>
 		public IXLRangeAddress	RangeAddress	=>	table.RangeAddress;

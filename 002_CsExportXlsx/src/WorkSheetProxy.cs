@@ -1,7 +1,5 @@
 using ClosedXML.Excel;
 using ClosedXML.Graphics;
-using ClosedXML.Report;
-using CsExportXlsx.classes;
 using DocumentFormat.OpenXml.Bibliography;
 using DocumentFormat.OpenXml.Spreadsheet;
 using Newtonsoft.Json;
@@ -13,7 +11,6 @@ using System.Drawing;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Text;
-using VfpSharp.VfpHelpers;
 using static System.Net.Mime.MediaTypeNames;
 using ClosedXML.Excel.Drawings;
 using VfpSharp.VfpData;

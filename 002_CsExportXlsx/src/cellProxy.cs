@@ -1,5 +1,4 @@
 using ClosedXML.Excel;
-using CsExportXlsx.cell;
 using System.Data;
 
 namespace CsExportXlsx

@@ -241,7 +241,7 @@ namespace CsExportXlsx
     }
 
     //workbook.NamedRanges
-    public IXLNamedRanges NamedRanges
+    public IXLDefinedNames NamedRanges
     {
         get => this.workbook.NamedRanges;
     }

@@ -1,5 +1,7 @@
 // Does the host's part: calls each library as the VFP program would, on a little input of its own,
 // and prints what comes back.
+using System.Data;
+using CsExportXlsx;
 using Entities.Configuration;
 using Entities.Mail;
 using SendMailApi.MailUtility;
@@ -84,5 +86,27 @@ var korisnici = Korisnici.InstanceFromJsonText("""[ { "Id": 1, "Naziv": "Marko",
 korisnici.GetObracunskaMesta(0).Add(new ObracunskoMjesto { Id = 11, Oznaka = "OM-2" });
 Console.WriteLine($"Korisnici: {korisnici.Count}, {korisnici[0].Naziv}, obračunska mjesta {string.Join(", ", korisnici[0].ObracunskaMjesta.Select(m => m.Oznaka))}");
 Console.WriteLine($"OdvozOtpada.ToJson: {new OdvozOtpada(5, "E-1", "B-1", vrijeme: new DateTime(2024, 2, 3), vrstaOtpada: "papir").ToJson().ReplaceLineEndings(" ")}");
+
+Console.WriteLine("== CsExportXlsx and VfpSharp");
+var artikli = new DataTable("Artikli");
+artikli.Columns.Add("Naziv", typeof(string));
+artikli.Columns.Add("Kolicina", typeof(int));
+artikli.Columns.Add("Cena", typeof(decimal));
+artikli.Rows.Add("Čaj", 3, 12.5m);
+artikli.Rows.Add("Šećer", 5, 2.25m);
+var excel = new csExportHelper();
+var sheet = excel.AddDataTableName(artikli, "Artikli", "Tabela");
+excel.SetTheme(1, "TableStyleMedium2").SetColumnFontBold(1, 1, true).SetColumnNumberFormat(1, 3, "0.00").AdjustToContents(1);
+excel.GetTable(1).SetShowTotalsRow(true).FieldByName("Kolicina").TotalsRowFunction = "Sum";
+excel.Title = "Artikli";
+var xlsx = Path.Combine(work, "artikli.xlsx");
+excel.SaveAs(xlsx);
+var reopened = csExportHelper.GetInstanceFromFile(xlsx);
+Console.WriteLine($"SaveAs and open: {reopened.Title}, {reopened.GetString(1, 3, "A")} {reopened.GetNumber(1, 3, "C")}, SUM = {reopened.EvaluateAsNumber("SUM(Artikli!B2:B3)")}");
+var dbf = Path.Combine(work, "artikli.dbf");
+VfpSharp.VfpData.VfpDataHelper.JsonToDbf(excel.DataTableToJson(artikli, false), dbf, "");
+Console.WriteLine($"JsonToDbf, DbfToJson: {VfpSharp.VfpData.VfpDataHelper.DbfToJson(dbf, "NAZIV,CENA", false, null)}");
+var fromDbf = excel.AddDbfFile(dbf, "IzDbf", "");
+Console.WriteLine($"AddDbfFile: {fromDbf.GetCellString(2, "A")} {fromDbf.GetCellNumber(2, "C")}");
 
 Directory.Delete(work, true);
