@@ -109,4 +109,26 @@ Console.WriteLine($"JsonToDbf, DbfToJson: {VfpSharp.VfpData.VfpDataHelper.DbfToJ
 var fromDbf = excel.AddDbfFile(dbf, "IzDbf", "");
 Console.WriteLine($"AddDbfFile: {fromDbf.GetCellString(2, "A")} {fromDbf.GetCellNumber(2, "C")}");
 
+Console.WriteLine("== csExportTemplate");
+var templateFile = Path.Combine(work, "sablon.xlsx");
+using (var templateBook = new ClosedXML.Excel.XLWorkbook())
+{
+    var tws = templateBook.AddWorksheet("Izvestaj");
+    tws.Cell("A1").Value = "{{global.Naslov}}";
+    tws.Cell("A2").Value = "{{item.Naziv}}";
+    tws.Cell("B2").Value = "{{item.Cena}}";
+    tws.Range("A2:B2").AddToNamed("Artikli");
+    tws.Cell("A3").Value = "{{nepoznato}}";
+    templateBook.SaveAs(templateFile);
+}
+using (var template = new csExportTemplate(templateFile))
+{
+    template.AddGlobalVariable("Naslov", "Cenovnik");
+    template.AddVariableAlias("Artikli", artikli);
+    var generated = template.Generate();
+    template.SaveAs(Path.Combine(work, "cenovnik.xlsx"));
+    var filled = csExportHelper.GetInstanceFromFile(Path.Combine(work, "cenovnik.xlsx"));
+    Console.WriteLine($"Generate: {filled.GetString(1, 1, "A")}, {filled.GetString(1, 2, "A")} {filled.GetNumber(1, 2, "B")}, {filled.GetString(1, 3, "A")} {filled.GetNumber(1, 3, "B")}; errors: {string.Join("; ", generated.Errors)}");
+}
+
 Directory.Delete(work, true);
