@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using csNTX;
+using CsExportXlsx;
 using GemBox.Document.Tables;
 using GemBox.Document;
 using Table = GemBox.Document.Tables.Table;
@@ -315,7 +315,7 @@ namespace csExportDocx
             if (filePath == null) throw new ArgumentNullException(nameof(filePath));
 
             // Convert tab-delimited data to DataTable
-            var table = csNTX.DataTableExt.TabDelimitedToDataTable(filePath, csvShema, tableName, isUTF8);
+            var table = CsExportXlsx.DataTableExt.TabDelimitedToDataTable(filePath, csvShema, tableName, isUTF8);
             // The loaded data goes into a new proxy that shares the same helper. This proxy's own
             // table is left as it was, so callers must use the returned object.
             return new DataTableProxy(this.helper, table);

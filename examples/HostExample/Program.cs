@@ -2,6 +2,7 @@
 // and prints what comes back.
 using System.Data;
 using CsExportXlsx;
+using csExportDocx;
 using Entities.Configuration;
 using Entities.Mail;
 using SendMailApi.MailUtility;
@@ -130,5 +131,22 @@ using (var template = new csExportTemplate(templateFile))
     var filled = csExportHelper.GetInstanceFromFile(Path.Combine(work, "cenovnik.xlsx"));
     Console.WriteLine($"Generate: {filled.GetString(1, 1, "A")}, {filled.GetString(1, 2, "A")} {filled.GetNumber(1, 2, "B")}, {filled.GetString(1, 3, "A")} {filled.GetNumber(1, 3, "B")}; errors: {string.Join("; ", generated.Errors)}");
 }
+
+Console.WriteLine("== csExportDocx");
+DocumentHelper.SetLicense("FREE-LIMITED-KEY");
+var word = DocumentHelper.CreateDocumentModel();
+word.AddHeading("Izveštaj").WriteFormatted("Promet za **maj**, *bez PDV-a* {{kupac}}").WriteLine();
+var wordTable = word.CreateDataTable("Artikli");
+wordTable.AddStringColumn("Naziv");
+wordTable.AddDecimalColumn("Cena");
+wordTable.AddRow();
+wordTable.AddString("Naziv", "Čaj").AddDecimal("Cena", 12.5m);
+word.AddTableToNewParagraph(wordTable.CreateDocumentTable().GetTable(), "Tabela 1");
+word.AddHeading("Napomene").AddHyperlink("Portal", "https://example.com/").AddFooter("Strana").AddPageNumber();
+word.PerformTextMerge("{\"kupac\":\"Zalta d.o.o.\"}");
+var docx = Path.Combine(work, "izvestaj.docx");
+word.Save(docx);
+var opened = DocumentHelper.Load(docx);
+Console.WriteLine($"Save and Load: headings {opened.GetHeadingByNumber(1)}, {opened.GetHeadingByNumber(2)}; first chapter: {opened.GetContentByHeadingNumber(1).ReplaceLineEndings(" | ")}");
 
 Directory.Delete(work, true);
