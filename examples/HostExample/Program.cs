@@ -148,5 +148,14 @@ var docx = Path.Combine(work, "izvestaj.docx");
 word.Save(docx);
 var opened = DocumentHelper.Load(docx);
 Console.WriteLine($"Save and Load: headings {opened.GetHeadingByNumber(1)}, {opened.GetHeadingByNumber(2)}; first chapter: {opened.GetContentByHeadingNumber(1).ReplaceLineEndings(" | ")}");
+opened.AddPageBreak().AddHeading("Prilog").AddTableOfContents("Sadržaj").UpdateAllFields();
+Console.WriteLine($"Pages: Prilog on page {opened.GetPageNumberOfHeading(3)}; chapter 1 as HTML: {opened.ExportHeadingContentToHtml(1).Length} characters, as RTF: {opened.ExportHeadingContentToRtf(1).Length}");
+foreach (var ext in new[] { "pdf", "html", "rtf", "txt" })
+{
+    opened.Save(Path.ChangeExtension(docx, ext));
+    var loaded = DocumentHelper.Load(Path.ChangeExtension(docx, ext)).GetDocument()!;
+    var loadedTexts = loaded.GetChildElements(true, GemBox.Document.ElementType.Paragraph).Select(p => p.Content.ToString().Trim()).Where(t => t.Length > 0);
+    Console.WriteLine($"Save and Load .{ext}: {string.Join(" | ", loadedTexts.Take(5))}");
+}
 
 Directory.Delete(work, true);
