@@ -2672,9 +2672,7 @@ namespace csExportDocx
 
             foreach (var section in documentModel.Sections)
             {
-                // The constructor text and the added run both hold watermarkText, so the paragraph
-                // has it twice, the run being the formatted copy.
-                var watermarkParagraph = new Paragraph(documentModel, watermarkText)
+                var watermarkParagraph = new Paragraph(documentModel)
                 {
                     ParagraphFormat = new ParagraphFormat
                     {

@@ -454,21 +454,13 @@ namespace GemBox.Document
                 setup.PageMargins.Right = Points(margin.Right?.Value.ToString());
             }
             if (properties.GetFirstChild<W.Columns>()?.ColumnCount?.Value is short columns) setup.TextColumns = new TextColumnCollection(columns);
-            foreach (var reference in properties.Elements<W.HeaderReference>())
+            foreach (var reference in properties.Elements<W.HeaderFooterReferenceType>())
             {
-                var part = (HeaderPart)main.GetPartById(reference.Id);
-                var header = new HeaderFooter(document, HeaderFooterType.HeaderDefault);
-                foreach (var element in part.Header.ChildElements)
-                    if (ReadBlock(element, document, styles, part) is Block block) header.Blocks.Add(block);
-                section.HeadersFooters.Add(header);
-            }
-            foreach (var reference in properties.Elements<W.FooterReference>())
-            {
-                var part = (FooterPart)main.GetPartById(reference.Id);
-                var footer = new HeaderFooter(document, HeaderFooterType.FooterDefault);
-                foreach (var element in part.Footer.ChildElements)
-                    if (ReadBlock(element, document, styles, part) is Block block) footer.Blocks.Add(block);
-                section.HeadersFooters.Add(footer);
+                var part = main.GetPartById(reference.Id);
+                var headerFooter = new HeaderFooter(document, reference is W.HeaderReference ? HeaderFooterType.HeaderDefault : HeaderFooterType.FooterDefault);
+                foreach (var element in part.RootElement.ChildElements)
+                    if (ReadBlock(element, document, styles, part) is Block block) headerFooter.Blocks.Add(block);
+                section.HeadersFooters.Add(headerFooter);
             }
         }
     }

@@ -256,7 +256,7 @@ public class WordTests : IDisposable
         Assert.Equal(2, first.PageSetup.TextColumns.Count);
         Assert.Contains(first.Blocks.OfType<Paragraph>(), p => p.Inlines.OfType<SpecialCharacter>().Any());
         var headers = first.HeadersFooters.ToList();
-        Assert.Equal("ZaglavljeNACRTNACRT", string.Concat(headers.Where(h => h.HeaderFooterType == HeaderFooterType.HeaderDefault).Select(h => h.Content.ToString().Replace("\r\n", ""))));
+        Assert.Equal("ZaglavljeNACRT", string.Concat(headers.Where(h => h.HeaderFooterType == HeaderFooterType.HeaderDefault).Select(h => h.Content.ToString().Replace("\r\n", ""))));
         Assert.Equal("Podnozje\r\n", headers.Single(h => h.HeaderFooterType == HeaderFooterType.FooterDefault).Content.ToString());
         var second = back.GetSectionByNumber(2)!;
         Assert.Equal(100 * 2.83465, second.PageSetup.PageWidth, 0.1);
