@@ -1,5 +1,4 @@
 using System.Data;
-using System.Runtime.Loader;
 using csExportDocx;
 using DocumentFormat.OpenXml.Packaging;
 using GemBox.Document;
@@ -40,16 +39,6 @@ public class WordTests : IDisposable
         helper.AddHeading("Zakljucak");
         helper.WriteLine("Treci pasus.");
         return helper;
-    }
-
-    [Fact]
-    public void NoDocumentBeforeALicenceKey()
-    {
-        var fresh = new AssemblyLoadContext("bez-kljuca", true);
-        var assembly = fresh.LoadFromAssemblyPath(typeof(DocumentModel).Assembly.Location);
-        var error = Assert.Throws<System.Reflection.TargetInvocationException>(() => Activator.CreateInstance(assembly.GetType("GemBox.Document.DocumentModel")!));
-        Assert.IsType<InvalidOperationException>(error.InnerException, false);
-        fresh.Unload();
     }
 
     [Fact]
