@@ -39,24 +39,15 @@ namespace GemBox.Document
     public enum PaperType { Letter = 1, Legal = 5, A3 = 8, A4 = 9, A5 = 11 }
     public enum UnderlineType { None, Single }
     public enum FieldType { Page, NumPages, TOC, Barcode }
-    public enum SpecialCharacterType { LineBreak, PageBreak, Tab }
+    public enum SpecialCharacterType { LineBreak, PageBreak }
     public enum HeaderFooterType { HeaderDefault, FooterDefault }
     public enum ListTemplateType { BulletDefault, NumberDefault }
     public enum StyleTemplateType { Normal, Heading1, Heading2, Heading3, Heading4, Heading5, Heading6, Heading7, Heading8, Heading9, Title }
-    public enum LengthUnit { Point, Millimeter, Centimeter, Inch, Pixel, Twip, Emu }
+    public enum LengthUnit { Point, Millimeter }
 
     public static class LengthUnitConverter
     {
-        private static double PointsPer(LengthUnit unit) => unit switch
-        {
-            LengthUnit.Millimeter => 72 / 25.4,
-            LengthUnit.Centimeter => 72 / 2.54,
-            LengthUnit.Inch => 72,
-            LengthUnit.Pixel => 0.75,
-            LengthUnit.Twip => 1 / 20.0,
-            LengthUnit.Emu => 1 / 12700.0,
-            _ => 1
-        };
+        private static double PointsPer(LengthUnit unit) => unit == LengthUnit.Millimeter ? 72 / 25.4 : 1;
 
         public static double Convert(double value, LengthUnit from, LengthUnit to) => value * PointsPer(from) / PointsPer(to);
     }
@@ -160,7 +151,6 @@ namespace GemBox.Document
     public abstract class Block : Element
     {
         protected Block(DocumentModel document) : base(document) { }
-        public new Block Clone(bool cloneChildren) => (Block)base.Clone(cloneChildren);
     }
 
     public abstract class Inline : Element

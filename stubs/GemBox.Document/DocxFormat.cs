@@ -166,12 +166,7 @@ namespace GemBox.Document
                     }
                     return written;
                 case SpecialCharacter special:
-                    return new W.Run(special.TextOf() switch
-                    {
-                        "\t" => new W.TabChar(),
-                        "\v" => new W.Break(),
-                        _ => new W.Break { Type = W.BreakValues.Page }
-                    });
+                    return new W.Run(special.CharacterType == SpecialCharacterType.LineBreak ? new W.Break() : new W.Break { Type = W.BreakValues.Page });
                 case Field field:
                     return new W.SimpleField(new W.Run(new W.Text(field.Result))) { Instruction = field.Code };
                 case Hyperlink hyperlink:
@@ -179,11 +174,12 @@ namespace GemBox.Document
                     return new W.Hyperlink(new W.Run(new W.RunProperties(new W.Color { Val = "0563C1" }, new W.Underline { Val = W.UnderlineValues.Single }),
                         new W.Text(hyperlink.DisplayText) { Space = SpaceProcessingModeValues.Preserve })) { Id = relation.Id };
                 case Picture picture:
+                    var type = ImageInfo.IsPng(picture.Data) ? ImagePartType.Png : ImagePartType.Jpeg;
                     var image = part switch
                     {
-                        MainDocumentPart main => main.AddImagePart(ImageInfo.IsPng(picture.Data) ? ImagePartType.Png : ImagePartType.Jpeg),
-                        HeaderPart header => header.AddImagePart(ImagePartType.Png),
-                        _ => ((FooterPart)part).AddImagePart(ImagePartType.Png)
+                        MainDocumentPart main => main.AddImagePart(type),
+                        HeaderPart header => header.AddImagePart(type),
+                        _ => ((FooterPart)part).AddImagePart(type)
                     };
                     using (var data = new MemoryStream(picture.Data)) image.FeedData(data);
                     long cx = (long)(picture.Layout.Size.Width * EmuPerPoint), cy = (long)(picture.Layout.Size.Height * EmuPerPoint);

@@ -8,7 +8,7 @@ using System.Text;
 
 namespace GemBox.Document
 {
-    public enum HtmlType { Html, Xhtml }
+    public enum HtmlType { Html }
     public enum ImageSaveFormat { Png }
 
     public abstract class LoadOptions

@@ -5,7 +5,7 @@ using System.Linq;
 
 namespace GemBox.Document.Tables
 {
-    public enum TableWidthUnit { Auto, Point, Percentage }
+    public enum TableWidthUnit { Auto, Percentage }
 
     [Flags]
     public enum TableStyleOptions { None = 0, FirstRow = 1, LastRow = 2, FirstColumn = 4, LastColumn = 8, BandedRows = 16, BandedColumns = 32 }
@@ -32,11 +32,10 @@ namespace GemBox.Document.Tables
         public TableStyle(string name) : base(name) { }
         public TableFormat TableFormat { get; } = new TableFormat();
         public CharacterFormat CharacterFormat { get; set; } = new CharacterFormat();
-        public ParagraphFormat ParagraphFormat { get; set; } = new ParagraphFormat();
 
         internal override Style Clone()
         {
-            var copy = new TableStyle(Name) { CharacterFormat = CharacterFormat.Clone(), ParagraphFormat = ParagraphFormat.Clone() };
+            var copy = new TableStyle(Name) { CharacterFormat = CharacterFormat.Clone() };
             copy.TableFormat.StyleOptions = TableFormat.StyleOptions;
             return copy;
         }

@@ -203,7 +203,7 @@ namespace GemBox.Document
 
         public override ElementType ElementType => ElementType.SpecialCharacter;
         internal SpecialCharacterType CharacterType { get; }
-        internal override string TextOf() => CharacterType switch { SpecialCharacterType.Tab => "\t", SpecialCharacterType.LineBreak => "\v", _ => "\f" };
+        internal override string TextOf() => CharacterType == SpecialCharacterType.LineBreak ? "\v" : "\f";
 
         internal override Element CloneTo(DocumentModel document, bool cloneChildren) => new SpecialCharacter(document, CharacterType);
     }
@@ -387,12 +387,8 @@ namespace GemBox.Document
                     whole.Inlines.Clear();
                     if (text.Length > 0) whole.Inlines.Add(new Run(whole.Document, text));
                     break;
-                case Section section:
-                    section.Blocks.Clear();
-                    section.Blocks.Add(new Paragraph(section.Document, text));
-                    break;
                 default:
-                    throw new NotSupportedException("Text can be loaded into paragraphs and sections.");
+                    throw new NotSupportedException("Text can be loaded into paragraphs.");
             }
             return new ContentRange(element);
         }

@@ -3,6 +3,7 @@ using System.Text;
 using ClosedXML.Excel;
 using CsExportXlsx;
 using Newtonsoft.Json.Linq;
+using VfpSharp.VfpData;
 
 public class ExcelTests : IDisposable
 {
@@ -179,7 +180,7 @@ public class ExcelTests : IDisposable
         File.WriteAllText(PathOf("tutf8.txt"), "naziv\tcena\nĐak\t1,5\n");
         helper.AddUtf8TabDelimitedFile(PathOf("tutf8.txt"), "TabUtf8", "", "Utf");
 
-        VfpSharp.VfpData.VfpDataHelper.JsonToDbf(helper.DataTableToJson(Artikli(), false), PathOf("a.dbf"), "");
+        VfpDataHelper.JsonToDbf(helper.DataTableToJson(Artikli(), false), PathOf("a.dbf"), "");
         helper.AddDbfFile(PathOf("a.dbf"), "IzDbf", "");
 
         var proxy = helper.CreateDataTableFromMiniSchema("sifra:int32, naziv:string, cena:decimal", "Sema");
@@ -219,11 +220,13 @@ public class ExcelTests : IDisposable
         ws.SaveAsCsv(PathOf("s.csv"));
         ws.SaveAsTabDelimited(PathOf("s.txt"));
 
-        var fromDbf = JArray.Parse(CsExportXlsx_Dbf(PathOf("s.dbf")));
+        var fromDbf = JArray.Parse(VfpDataHelper.DbfToJson(PathOf("s.dbf"), "", false, null));
         Assert.Equal("Šećer", (string)fromDbf[1]["FIELD1"]);
         Assert.Equal("5", (string)fromDbf[1]["FIELD2"]);
-        Assert.Single(JArray.Parse(CsExportXlsx_Dbf(PathOf("r.dbf"))));
-        Assert.Equal("Čaj", new DataSet().Also(d => d.ReadXml(PathOf("s.xml"))).Tables[0].Rows[0]["Naziv"]);
+        Assert.Single(JArray.Parse(VfpDataHelper.DbfToJson(PathOf("r.dbf"), "", false, null)));
+        var xml = new DataSet();
+        xml.ReadXml(PathOf("s.xml"));
+        Assert.Equal("Čaj", xml.Tables[0].Rows[0]["Naziv"]);
         Assert.StartsWith("Naziv,Kolicina,Cena,Datum,Aktivan" + Environment.NewLine + "Čaj,3,12.5,", File.ReadAllText(PathOf("s.csv")));
         Assert.StartsWith("Naziv\tKolicina", File.ReadAllText(PathOf("s.txt")));
 
@@ -245,8 +248,6 @@ public class ExcelTests : IDisposable
         Assert.Equal("Ljubav", cyr.GetCellString(1, "A"));
         Assert.Equal("Njiva", cyr.GetCellString(2, "B"));
     }
-
-    private static string CsExportXlsx_Dbf(string file) => VfpSharp.VfpData.VfpDataHelper.DbfToJson(file, "", false, null);
 
     [Fact]
     public void Protection()
@@ -291,9 +292,4 @@ public class ExcelTests : IDisposable
         Assert.Contains(pictures, p => p.TopLeftCell.Address.ToString() == "B5");
         Assert.Contains(pictures, p => p.TopLeftCell.Address.ToString() == "C3" && p.Height == 4);
     }
-}
-
-static class Fluent
-{
-    public static T Also<T>(this T value, Action<T> action) { action(value); return value; }
 }

@@ -18,13 +18,7 @@ namespace VfpSharp.VfpData
     public static class VfpDataHelper
     {
         private const byte CodePage1250 = 0xC8;
-        private static readonly Encoding encoding;
-
-        static VfpDataHelper()
-        {
-            Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
-            encoding = Encoding.GetEncoding(1250);
-        }
+        private static readonly Encoding encoding = CodePagesEncodingProvider.Instance.GetEncoding(1250);
 
         private class DbfField
         {
