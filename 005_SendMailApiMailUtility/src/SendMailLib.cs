@@ -134,9 +134,10 @@ namespace SendMailApi.MailUtility
                     case AttachmentType.PDF:
                         ProcessPDFAttachment(streamsList, mail, attachment);
                         break;
-                    // Image and unknown attachment types are silently dropped.
                     case AttachmentType.Image:
+                        ProcessImageAttachment(streamsList, mail, attachment);
                         break;
+                    // Unknown attachment types are dropped.
                     default:
                         break;
                 }
@@ -163,14 +164,30 @@ namespace SendMailApi.MailUtility
                 // attachment reads from it lazily during Send.
                 streamsList.Add(new MemoryStream(bytesContent));
 
-                // The check is case-sensitive, so "report.PDF" becomes "report.PDF.pdf".
-                if (!attachment.FileName.EndsWith(".pdf"))
+                if (!attachment.FileName.EndsWith(".pdf", StringComparison.OrdinalIgnoreCase))
                     attachment.FileName += ".pdf";
 
                 var addAttachment = new System.Net.Mail.Attachment(streamsList.Last(), attachment.FileName, MediaTypeNames.Application.Pdf);
 
                 mail.Attachments.Add(addAttachment);
             }
+        }
+
+        /// <summary>
+        /// add image attachment to the mail services, with the image media type its extension names
+        /// </summary>
+        /// <param name="streamsList">to add a memory stream to be disposed</param>
+        /// <param name="mail">mail message to attach files</param>
+        /// <param name="attachment">to process file attachment</param>
+        private static void ProcessImageAttachment(List<Stream> streamsList, MailMessage mail, AttachmentDTO attachment)
+        {
+            byte[] bytesContent = Convert.FromBase64String(attachment.Data);
+            streamsList.Add(new MemoryStream(bytesContent));
+
+            string extension = Path.GetExtension(attachment.FileName).TrimStart('.').ToLowerInvariant();
+            string mediaType = "image/" + (extension == "jpg" ? "jpeg" : extension);
+
+            mail.Attachments.Add(new System.Net.Mail.Attachment(streamsList.Last(), attachment.FileName, mediaType));
         }
     }
 }

@@ -27,7 +27,7 @@ FileUtils.SetAttributes(file, "R");
 foreach (var entry in ArrayUtils.Adir(Path.Combine(work, "*.txt"), "R"))
     Console.WriteLine($"Adir: {entry.FileName} {entry.FileSize} {entry.LastAccessDate} {entry.FileAttribute}");
 FileUtils.SetAttributes(file, "");
-Console.WriteLine($"Transform: {Common.Transform(new DateTime(2024, 9, 30), "dd.MM.yyyy")} {Common.Transform(new[] { 1, 2 })}  VarType: {Common.VarType(1.5m)}  NVL: {Common.NVL(null, "zamena")}  KeyBoard: {Common.KeyBoard("{ENTER}")}");
+Console.WriteLine($"Transform: {Common.Transform(new DateTime(2024, 9, 30), "dd.MM.yyyy")} {Common.Transform(new DateTime(2024, 9, 30))} {Common.Transform(new[] { 1, 2 })}  VarType: {Common.VarType(1.5m)}  NVL: {Common.NVL(null, "zamena")}  KeyBoard: {Common.KeyBoard("{ENTER}")}");
 
 Console.WriteLine("== VFPScriptingLib");
 var engine = new Engine(work);
@@ -52,7 +52,8 @@ try
     {
         smtpClient = "127.0.0.1", port = smtpPort, username = "", password = "", senderEmail = "vfp@example.com",
         receptionsList = new List<string> { "kupac@example.com" }, subject = "Račun", body = "U prilogu je račun.", signature = "VFP",
-        attachmentList = new List<AttachmentDTO> { new AttachmentDTO { Type = AttachmentType.pdf, FileName = "racun", Data = Convert.ToBase64String("%PDF-1.4"u8.ToArray()) } }
+        attachmentList = new List<AttachmentDTO> { new AttachmentDTO { Type = AttachmentType.pdf, FileName = "racun", Data = Convert.ToBase64String("%PDF-1.4"u8.ToArray()) },
+                                                   new AttachmentDTO { Type = AttachmentType.Image, FileName = "logo.png", Data = Convert.ToBase64String("\x89PNG"u8.ToArray()) } }
     });
     Console.WriteLine($"SendEmail: sent to 127.0.0.1:{smtpPort}");
 }

@@ -69,9 +69,22 @@ public class SendMailTests : IClassFixture<SmtpServer>
         attachmentList = new List<AttachmentDTO>
         {
             new AttachmentDTO { Type = AttachmentType.pdf, FileName = "racun", Data = Convert.ToBase64String("%PDF-1.4 racun"u8.ToArray()) },
+            new AttachmentDTO { Type = AttachmentType.PDF, FileName = "report.PDF", Data = Convert.ToBase64String("%PDF-1.4 report"u8.ToArray()) },
+            new AttachmentDTO { Type = AttachmentType.Image, FileName = "logo.png", Data = Convert.ToBase64String(Png) },
             new AttachmentDTO { Type = AttachmentType.txt, FileName = "beleska.txt", Data = "" }
         }
     };
+
+    private static readonly byte[] Png = Enumerable.Range(0, 200).Select(i => (byte)(i * 7)).ToArray();
+
+    /// <summary>The decoded body of the message part whose headers hold the given text.</summary>
+    private static byte[] PartBytes(string message, string header)
+    {
+        var part = message.Split("\n--")
+                          .First(p => p.Contains(header));
+        var body = part[(part.IndexOf("\n\n") + 2)..].Replace("\r", "").Replace("\n", "");
+        return Convert.FromBase64String(body);
+    }
 
     [Fact]
     public void SendsOneMessagePerRecipient()
@@ -93,6 +106,8 @@ public class SendMailTests : IClassFixture<SmtpServer>
             Assert.Contains("Potpis", m);
             Assert.Contains("application/pdf; name=racun.pdf", m);
             Assert.Contains(Convert.ToBase64String("%PDF-1.4 racun"u8.ToArray()), m);
+            Assert.Contains("application/pdf; name=report.PDF\n", m);
+            Assert.Equal(Png, PartBytes(m, "image/png; name=logo.png"));
             Assert.DoesNotContain("beleska.txt", m);
         }
     }

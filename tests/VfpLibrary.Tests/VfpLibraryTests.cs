@@ -110,7 +110,7 @@ public class VfpLibraryTests : IDisposable
     {
         var date = new DateTime(2024, 9, 30, 10, 15, 0);
         Assert.Equal("30.09.2024", Common.Transform(date, "dd.MM.yyyy"));
-        Assert.Equal(date.ToString("yyyy-dd-mm"), Common.Transform(date));
+        Assert.Equal("2024-09-30", Common.Transform(date));
         Assert.Equal("true", Common.Transform(true));
         Assert.Equal("1.5,false", Common.Transform(new object[] { 1.5m, false }));
         Assert.Equal("crvena", Common.Transform(Boja.Crvena));

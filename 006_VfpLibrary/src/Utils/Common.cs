@@ -25,9 +25,7 @@ namespace VfpLibrary.Utils
             {
                 if (string.IsNullOrEmpty(format))
                 {
-                    // In .NET format strings "mm" is minutes and "dd" is day, so this default
-                    // yields year, day and minutes, e.g. 2024-30-15 for 30 Sep 2024 at 10:15.
-                    format = "yyyy-dd-mm";
+                    format = "yyyy-MM-dd";
                 }
 
                 return dateTime.ToString(format);
@@ -37,7 +35,7 @@ namespace VfpLibrary.Utils
             {
                 if (string.IsNullOrEmpty(format))
                 {
-                    format = "yyyy-dd-mm";
+                    format = "yyyy-MM-dd";
                 }
 
                 return offset.ToString(format);
