@@ -133,7 +133,7 @@ namespace VFPScriptingLib
         private void WriteToConsole(bool lAppend)
         {
             // Ne pišemo Command vrednosti ako je prazan sadržaj
-            if (sb.Capacity == 0)
+            if (sb.Length == 0)
                 return;
 
             if (UseConsole)
@@ -249,7 +249,7 @@ namespace VFPScriptingLib
             string qk = sf.QueryKind;
             string s = sf.Script;
             enviroment._imports.UnionWith(sf.GetNameSpacesSet());
-            enviroment._references.UnionWith(sf.GetReferencesSet());
+            enviroment._references.UnionWith(sf.GetReferencesSet().Select(x => x.FixUpAssembly()));
             ExecuteScript(s);
         }
 

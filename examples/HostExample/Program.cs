@@ -31,10 +31,11 @@ Console.WriteLine($"Transform: {Common.Transform(new DateTime(2024, 9, 30), "dd.
 
 Console.WriteLine("== VFPScriptingLib");
 var engine = new Engine(work);
-Console.WriteLine($"ExecuteScript: {engine.ExecuteScript("var n = 6; n * 7")}  ContinueScript: {engine.ContinueScript("n += 1; n")}  GetScriptVarValue: {engine.GetScriptVarValue("n")}");
+engine.AddImport("System.Globalization");
+Console.WriteLine($"ExecuteScript: {engine.ExecuteScript("var n = 6; n * 7")}  ContinueScript: {engine.ContinueScript("n += 1; n")} {engine.ContinueScript("CultureInfo.GetCultureInfo(\"sr-Latn\").Name")}  GetScriptVarValue: {engine.GetScriptVarValue("n")}");
 var host = Console.Out;
 engine.UseConsole = true;
-engine.ExecuteScript("Console.WriteLine(\"iz skripte\"); new[] { \"a\", \"b\" }.Dump(\"Dump\");");
+engine.ExecuteScript("Console.WriteLine(\"iz skripte\"); new List<int> { 3, 4 }.Dump(\"Dump\");");
 Console.SetOut(host);
 engine.UseConsole = false;
 Console.WriteLine($"Console.txt: {File.ReadAllText(Path.Combine(work, "Console.txt")).ReplaceLineEndings(" | ")}");

@@ -40,4 +40,12 @@ public class ScriptingRulesTests
         Assert.Equal(before + 1, options.GetOptions().Imports.Length);
         Assert.Contains("System.Data", options.GetOptions().Imports);
     }
+
+    [Fact]
+    public void TrustedReferencesReachTheScripts()
+    {
+        var scripting = new VfpScripting(Path.GetTempPath());
+        scripting.GetOptions().LoadTrustedReferences();
+        Assert.Equal("a", scripting.ExecuteScript("new System.Data.DataTable(\"a\").TableName"));
+    }
 }

@@ -48,6 +48,23 @@ public class EngineTests : IDisposable
     }
 
     [Fact]
+    public void ScriptFileReferencesStillCompile()
+    {
+        var file = Path.Combine(dir, "json.csx");
+        File.WriteAllLines(file, new[] { "<Query Kind=\"Statements\">", "  <Reference>System.Text.Json</Reference>", "</Query>", "", "var j = 1;" });
+        engine.ExecuteScriptFile(file);
+        Assert.True(engine.Compile("public class PoslijeSkripte { }"), engine.cErrorMsg);
+    }
+
+    [Fact]
+    public void ContinueScriptSeesImportsAddedAfterTheRun()
+    {
+        engine.ExecuteScript("var a = 1;");
+        engine.AddImport("System.Runtime.InteropServices");
+        Assert.Equal(4, engine.ContinueScript("Marshal.SizeOf<int>()"));
+    }
+
+    [Fact]
     public void LoadFindsScriptsInEveryBaseFolder()
     {
         var extra = Directory.CreateDirectory(Path.Combine(dir, "extra")).FullName;
@@ -77,17 +94,34 @@ public class EngineTests : IDisposable
     [Fact]
     public void ConsoleAndDumpGoToConsoleFile()
     {
+        var text = RunWithConsole("Console.WriteLine(\"zdravo\"); new[] { \"a\", \"b\" }.Dump(\"lista\");");
+        Assert.Contains("zdravo", text);
+        Assert.Contains("== lista ==", text);
+        Assert.Contains("a" + Environment.NewLine + "b", text);
+    }
+
+    private string RunWithConsole(params string[] scripts)
+    {
         var stdout = Console.Out;
         try
         {
             engine.UseConsole = true;
-            engine.ExecuteScript("Console.WriteLine(\"zdravo\"); new[] { \"a\", \"b\" }.Dump(\"lista\");");
+            foreach (var script in scripts) engine.ExecuteScript(script);
         }
         finally { Console.SetOut(stdout); }
-        var text = File.ReadAllText(Path.Combine(dir, "Console.txt"));
-        Assert.Contains("zdravo", text);
-        Assert.Contains("== lista ==", text);
-        Assert.Contains("a" + Environment.NewLine + "b", text);
+        return File.ReadAllText(Path.Combine(dir, "Console.txt"));
+    }
+
+    [Fact]
+    public void DumpWritesTheItemsOfValueTypeLists()
+    {
+        Assert.Contains("3" + Environment.NewLine + "4", RunWithConsole("new List<int> { 3, 4 }.Dump();"));
+    }
+
+    [Fact]
+    public void ARunThatPrintsNothingKeepsTheConsoleFile()
+    {
+        Assert.Contains("prvi", RunWithConsole("Console.Write(\"prvi\");", "var tiho = 1;"));
     }
 
     [Fact]

@@ -149,7 +149,7 @@ namespace VFPScripting
 
             List<PortableExecutableReference> allRefs = allReferences.Select(p => MetadataReference.CreateFromFile(p)).ToList();
 
-            _scriptOptions = _scriptOptions.AddReferences(allRefs);
+            _scriptOptions = _scriptOptions.AddReferences(references);
         }
     }
 }

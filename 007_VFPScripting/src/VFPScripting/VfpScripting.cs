@@ -102,7 +102,7 @@ public class VfpScripting
     public async Task<dynamic?> ContinueScriptAsync(string code)
     {
         // The new state replaces the old one, so each continuation builds on all earlier runs.
-        scriptState = await (Task<ScriptState<Object>>)scriptState.ContinueWithAsync(code);
+        scriptState = await (Task<ScriptState<Object>>)scriptState.ContinueWithAsync(code, options.GetOptions());
 
         return scriptState?.ReturnValue;
     }

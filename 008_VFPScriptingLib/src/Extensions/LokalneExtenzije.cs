@@ -32,7 +32,7 @@ namespace VFPScriptingLib.Extensions
                 }
                 else
                 {
-                    s = (host is IEnumerable<dynamic>) ? EnumerableExtensions.ToCSV(host, Environment.NewLine) : host.ToString();
+                    s = (host is System.Collections.IEnumerable items) ? EnumerableExtensions.ToCSV(items.Cast<object>(), Environment.NewLine) : host.ToString();
                 }
                 sb.AppendLine(s);
             }
