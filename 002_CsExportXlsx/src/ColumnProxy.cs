@@ -464,7 +464,7 @@ namespace CsExportXlsx
                 }
 
                 // FromName expects the name of a built-in ClosedXML table theme.
-                table.Theme = XLTableTheme.FromName(themeName);
+                table.Theme = helper.GetThemeFromName(themeName);
             }
 
             // Ajustar el ancho de las columnas
@@ -546,14 +546,14 @@ namespace CsExportXlsx
 
         /// <summary>
         /// The match trims the cell text and ignores case; the search value is not trimmed. With no
-        /// match, null is passed to the helper.
+        /// match, the result is null.
         /// </summary>
         public CellProxy FindCellByStringValue(string value)
         {
             var oCell = coll.CellsUsed()
                 .Where(x => x.GetValue<string>().Trim().Equals(value, StringComparison.OrdinalIgnoreCase))
                 .FirstOrDefault();
-            return helper.NewCellProxyByInstance(oCell);
+            return oCell == null ? null : helper.NewCellProxyByInstance(oCell);
         }
 
         /// <summary>
@@ -1029,13 +1029,12 @@ namespace CsExportXlsx
         }
 
         /// <summary>
-        /// Replaces each used cell with its GetString text converted by CirToLat. Every result is
-        /// written back as a string, so numbers, dates and formula results in the column become
-        /// text.
+        /// Replaces each used text cell with its text converted by CirToLat; numbers, dates and
+        /// formulas in the column are left as they are.
         /// </summary>
         public ColumnProxy CirToLat()
         {
-            foreach (var item in coll.CellsUsed())
+            foreach (var item in coll.CellsUsed(c => c.DataType == XLDataType.Text && !c.HasFormula))
             {
                 var actValue = item.GetString();
                 var newValue = actValue.CirToLat();

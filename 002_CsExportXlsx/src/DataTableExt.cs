@@ -51,18 +51,13 @@ namespace CsExportXlsx
             if (string.IsNullOrEmpty(xml))
                 return null;
 
-            using (var memStream = new MemoryStream(4096))
+            // The string is read as text, so an encoding declaration in it is not applied again.
+            using (var reader = new StringReader(xml))
             {
-                // The string is written as UTF-8 bytes so the XML reader decodes it from the
-                // stream.
-                var bytes = System.Text.Encoding.UTF8.GetBytes(xml);
-                memStream.Write(bytes, 0, bytes.Length);
-                memStream.Position = 0;
-
                 DataSet tmpDs = new DataSet();
                 // InferTypedSchema gives columns types inferred from the values instead of all
                 // strings.
-                var read = tmpDs.ReadXml(memStream, XmlReadMode.InferTypedSchema);
+                var read = tmpDs.ReadXml(reader, XmlReadMode.InferTypedSchema);
                 return tmpDs;
             }
            
@@ -74,11 +69,9 @@ namespace CsExportXlsx
 	        var ds = new DataSet();
 	        ds.ReadXml(xmlFile, XmlReadMode.InferTypedSchema);
 
-	        // The builder is shared across tables, so each list entry holds its own table plus
-	        // every table before it.
-	        var sb = new StringBuilder();
 	        foreach (DataTable dt in ds.Tables)
 	        {
+		        var sb = new StringBuilder();
 		        //HEADER
 		        for (int j = 0; j < dt.Columns.Count; j++)
 			        sb.Append("\t" + dt.Columns[j].ColumnName);

@@ -541,7 +541,7 @@ namespace CsExportXlsx
                     // When the copy brings more than one table, only the first one gets the theme.
                     iXLTable = workSheet.Table(0);
                 }
-                iXLTable.Theme = XLTableTheme.FromName(themeName);
+                iXLTable.Theme = helper.GetThemeFromName(themeName);
             }
 
             // Automatsko podešavanje širine kolona
@@ -795,9 +795,8 @@ namespace CsExportXlsx
             // scanned, in the range's enumeration order, and the first hit wins.
             var cell = range.CellsUsed().Where(x => x.GetValue<string>().Trim().Equals(value, StringComparison.OrdinalIgnoreCase))
                             .FirstOrDefault();
-            // When nothing matches, cell is null, and it is handed to NewCellProxyByInstance as it
-            // is.
-            return helper.NewCellProxyByInstance(cell);
+            // When nothing matches, the result is null.
+            return cell == null ? null : helper.NewCellProxyByInstance(cell);
             
         }
 

@@ -785,15 +785,13 @@ namespace CsExportXlsx
       }
 
       /// <summary>
-      /// Converts the text of used cells in place. Empty cells are not visited, and every cell
-      /// visited ends up holding a string, numbers and dates included.
+      /// Converts the text of used text cells in place; numbers, dates and formulas are left as
+      /// they are.
       /// </summary>
       public RowProxy CirToLat()
       {
-         foreach (IXLCell? cell in row.CellsUsed())
+         foreach (IXLCell? cell in row.CellsUsed(c => c.DataType == XLDataType.Text && !c.HasFormula))
          {
-            // GetString gives the cell's value as text, so a numeric cell is rewritten as text
-            // after conversion.
             string cellString = cell.GetString();
             // This guards against a null string before the conversion call, and passes null on as
             // the new value.

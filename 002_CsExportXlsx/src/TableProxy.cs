@@ -101,7 +101,7 @@ namespace CsExportXlsx
 		public TableProxy SetTheme( string cTableTheme) {
 			// Replaces the whole theme; the stripe and emphasis flags are separate properties and
 			// are not changed here.
-			table.Theme =  XLTableTheme.FromName(cTableTheme);
+			table.Theme =  helper.GetThemeFromName(cTableTheme);
 			return this;
 		}
 
@@ -416,9 +416,9 @@ namespace CsExportXlsx
 		}
 		
 		/// <summary>
-		/// Reuses FirstColumnA and builds a full-column wrapper from its result.
+		/// Reuses FirstColumnA and wraps the worksheet column of its result.
 		/// </summary>
-		public ColumnProxy	FirstColumn() => new ColumnProxy(helper, (IXLColumn)FirstColumnA() );
+		public ColumnProxy	FirstColumn() => new ColumnProxy(helper, FirstColumnA().AsRangeColumn().WorksheetColumn() );
 		
 		public RangeColumnProxy	FirstColumnUsedA( XLCellsUsedOptions options, Func<IXLRangeColumn,bool>? predicate = null) => (table.FirstColumnUsed(options, predicate)).RangeColumnProxy(helper);
 		
@@ -427,14 +427,14 @@ namespace CsExportXlsx
 		/// <summary>
 		/// Built from FirstColumnUsedB with no predicate.
 		/// </summary>
-		public ColumnProxy	FirstColumnUsed() => new ColumnProxy(helper, (IXLColumn)FirstColumnUsedB() );
+		public ColumnProxy	FirstColumnUsed() => new ColumnProxy(helper, FirstColumnUsedB().AsRangeColumn().WorksheetColumn() );
 		
 		public RangeColumnProxy LastColumnA( Func<IXLRangeColumn,bool>? predicate = null) => (table.LastColumn(predicate)).RangeColumnProxy(helper);
 
 		/// <summary>
 		/// Built from LastColumnA with no predicate.
 		/// </summary>
-		public ColumnProxy LastColumn() => new ColumnProxy(helper, (IXLColumn)LastColumnA() );
+		public ColumnProxy LastColumn() => new ColumnProxy(helper, LastColumnA().AsRangeColumn().WorksheetColumn() );
 		
 		public RangeColumnProxy LastColumnUsedA( XLCellsUsedOptions options, Func<IXLRangeColumn,bool>? predicate = null) => (table.LastColumnUsed(options, predicate)).RangeColumnProxy(helper);
 		
@@ -443,7 +443,7 @@ namespace CsExportXlsx
 		/// <summary>
 		/// Built from LastColumnUsedB.
 		/// </summary>
-		public ColumnProxy LastColumnUsed( Func<IXLRangeColumn,bool>? predicate = null) => new ColumnProxy(helper, (IXLColumn)LastColumnUsedB() );
+		public ColumnProxy LastColumnUsed( Func<IXLRangeColumn,bool>? predicate = null) => new ColumnProxy(helper, LastColumnUsedB(predicate).AsRangeColumn().WorksheetColumn() );
 		
 		/// <summary>
 		/// Returns the library collection directly, not a wrapper.

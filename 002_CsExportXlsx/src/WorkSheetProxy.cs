@@ -405,8 +405,7 @@ namespace CsExportXlsx
 
         /// <summary>
         /// GetSheetFromRange: copies each range in a comma-separated address list into row 1 of a
-        /// new sheet, starting in column 1. The start column moves only one column per range, so a
-        /// range more than one column wide overlaps the next range copied.
+        /// new sheet, starting in column 1; each range starts in the column after the one before.
         /// </summary>
         public WorkSheetProxy GetSheetFromRange(string range, string sheetName = "", bool addToWorkBook = false)
         {
@@ -431,7 +430,7 @@ namespace CsExportXlsx
             foreach (IXLRange oRg in oRanges)
             {
                 oRg.CopyTo(oSheetTarget.AsWorkSheet().Cell(1, column));
-                column++;
+                column += oRg.ColumnCount();
             }
             return oSheetTarget;
         }
@@ -464,7 +463,7 @@ namespace CsExportXlsx
                     table = ws.Table(0);
                 }
 
-                table.Theme = XLTableTheme.FromName(themeName);
+                table.Theme = helper.GetThemeFromName(themeName);
             }
          
 
@@ -607,7 +606,7 @@ namespace CsExportXlsx
         public WorkSheetProxy  SetTheme(string cTableTheme)
         {
             
-            this.GetFirstTable().Theme = XLTableTheme.FromName(cTableTheme);
+            this.GetFirstTable().Theme = helper.GetThemeFromName(cTableTheme);
             return this;
         }
         public string  GetThemeName()
@@ -805,10 +804,8 @@ namespace CsExportXlsx
 
             //move to the start of the headers 
             var lastCell = ws.Cell(1, 1);
-            // 'cell' ends up as the bottom-right corner of the table range. It is reset after
-            // every data row, so with no rows it stays one cell right of the start. For a 3-column
-            // table with no rows, the range would then be A1:B1, which is narrower than the header
-            // row.
+            // 'cell' ends up as the bottom-right corner of the table range: the last header cell,
+            // then reset after every data row.
             var cell     = ws.Cell(1, 1).CellRight();
         
             if (_startCell!=null)
@@ -824,6 +821,7 @@ namespace CsExportXlsx
                 // The header names are written left to right starting at the start cell. Duplicate
                 // or empty column names are passed through exactly as they are.
                 startCell.Value = dt.Columns[col].ColumnName;
+                cell = startCell;
                 startCell = startCell.CellRight();
             }
             // Both cursors drop to the first data row under the header's first column. 'lastCell'

@@ -98,9 +98,9 @@ namespace CsExportXlsx
         /// <returns>Instancu trenutne klase csExportHelper radi ulančavanja metoda.</returns>
         public csExportHelper SetTheme(int nWorkSheet, string themeName)
         {
-            // FromName throws when the name does not match a built-in theme, for example
+            // GetThemeFromName throws when the name does not match a built-in theme, for example
             // "TableStyleMedium2".
-            this.GetTable(nWorkSheet).Theme = XLTableTheme.FromName(themeName);
+            this.GetTable(nWorkSheet).Theme = GetThemeFromName(themeName);
             return this;
         }
 
@@ -120,9 +120,10 @@ namespace CsExportXlsx
         /// </summary>
         /// <param name="themeName">Ime teme (kao niz karaktera) koja se želi dobiti.</param>
         /// <returns>Instancu odgovarajuće teme iz imena.</returns>
+        /// <exception cref="ArgumentException">Kada ime nije ime ugrađene teme.</exception>
         public XLTableTheme GetThemeFromName(string themeName)
         {
-            return XLTableTheme.FromName(themeName);
+            return XLTableTheme.FromName(themeName) ?? throw new ArgumentException($"'{themeName}' is no table theme.", nameof(themeName));
         }
 
 

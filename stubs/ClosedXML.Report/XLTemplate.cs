@@ -61,11 +61,13 @@ namespace ClosedXML.Report
                 .SelectMany(n => n.Ranges.Select(r => (Range: r, Items: Items(variables[n.Name]))))
                 .OrderByDescending(x => x.Range.RangeAddress.FirstAddress.RowNumber)
                 .ToList();
+            // Cells outside the repeated ranges are filled first; Repeat fills the ranges' own cells.
+            var ranges = lists.Select(x => x.Range).ToList();
+            foreach (var cell in Workbook.Worksheets.SelectMany(ws => ws.CellsUsed()).Where(c => !ranges.Any(r => r.Worksheet == c.Worksheet && r.Contains(c))).ToList())
+                Fill(cell, name => variables.TryGetValue(name, out var v) ? (true, v) : (false, null), result);
+
             foreach (var (range, items) in lists)
                 Repeat(range, items, result);
-
-            foreach (var cell in Workbook.Worksheets.SelectMany(ws => ws.CellsUsed()).ToList())
-                Fill(cell, name => variables.TryGetValue(name, out var v) ? (true, v) : (false, null), result);
             return result;
         }
 

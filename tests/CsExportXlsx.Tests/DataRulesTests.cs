@@ -45,7 +45,12 @@ public class DataRulesTests : IDisposable
         Assert.Equal(2, ds.Tables["S"].Rows.Count);
         Assert.NotEqual(typeof(string), ds.Tables["S"].Columns["K"].DataType);
         var file = Path.Combine(dir, "x.xml");
-        File.WriteAllBytes(file, CodePagesEncodingProvider.Instance.GetEncoding(1250).GetBytes("<R><S><N>Čika</N></S></R>"));
+        File.WriteAllBytes(file, CodePagesEncodingProvider.Instance.GetEncoding(1250).GetBytes("<?xml version=\"1.0\" encoding=\"windows-1250\"?><R><S><N>Čika</N></S></R>"));
         Assert.Equal("Čika", file.XmlFileToDataSet("1250").Tables[0].Rows[0]["N"]);
+
+        File.WriteAllText(file, "<R><A><x>prva</x></A><B><y>druga</y></B></R>");
+        var texts = DataTableExt.XmlFileToTabDelimited(file);
+        Assert.Equal(2, texts.Count);
+        Assert.DoesNotContain("prva", texts[1]);
     }
 }

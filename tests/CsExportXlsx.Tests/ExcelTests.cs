@@ -98,6 +98,7 @@ public class ExcelTests : IDisposable
         helper.GetRange(1, "A5:C5").Merge().SetOutsideBorder(5).SetBorderColor("#0000FF");
         helper.AdjustToContents(1);
         Assert.Equal("TableStyleMedium2", helper.GetThemeName(1));
+        Assert.Throws<ArgumentException>(() => helper.SetTheme(1, "NemaTeme"));
 
         using var back = SaveAndOpen(helper, "f.xlsx");
         var sheet = back.Worksheet(1);
@@ -141,6 +142,15 @@ public class ExcelTests : IDisposable
         table.SetShowTotalsRow(false).Resize(1, 1, 4, 5);
         Assert.Equal("A1:E4", table.AsTable().RangeAddress.ToString());
         table.SetShowTotalsRow(true);
+        Assert.Equal(1, table.FirstColumn().ColumnNumber());
+        Assert.Equal(1, table.FirstColumnUsed().ColumnNumber());
+        Assert.Equal(5, table.LastColumn().ColumnNumber());
+        Assert.Equal(3, table.LastColumnUsed(c => c.FirstCell().GetString() == "Cena").ColumnNumber());
+
+        var empty = Artikli();
+        empty.Rows.Clear();
+        var emptyTable = helper.AddDataTableName(empty, "Prazna", "Prazna").TableByName("Prazna");
+        Assert.Equal(5, emptyTable.AsTable().RangeAddress.ColumnSpan);
 
         var pivots = helper.AddWorksheetName("Pivot");
         var fromTable = pivots.CreatePivotFromTableA("PoTabeli", pivots.Cell(1, "A"), table);
@@ -237,16 +247,24 @@ public class ExcelTests : IDisposable
         var part = ws.GetSheetFromRange("A1:A3", "Deo", true);
         Assert.Equal("Šećer", part.GetCellString(3, "A"));
         Assert.Equal(2, helper.GetWorkSheetsCount());
+        var two = ws.GetSheetFromRange("A1:B1,D1:E1");
+        Assert.Equal(new[] { "Naziv", "Kolicina", "Datum", "Aktivan" }, Enumerable.Range(1, 4).Select(c => two.AsWorkSheet().Cell(1, c).GetString()));
+        Assert.Null(helper.GetRange(1, "A1:B3").FindCellByStringValue("nema"));
+        Assert.Null(ws.Column(1).FindCellByStringValue("nema"));
 
         var cyr = helper.AddWorksheetName("Cirilica");
         cyr.SetString(1, "A", "Љубав");
         cyr.SetString(2, "B", "Њива");
         cyr.SetString(3, "C", "Џеп");
+        cyr.SetNumber(1, "B", 42.5m);
+        cyr.AsWorkSheet().Cell(1, "C").FormulaA1 = "B1*2";
         cyr.Row(1).CirToLat();
         cyr.Column(2).CirToLat();
         Assert.Equal("Džep", cyr.CirToLat().GetCellString(3, "C"));
         Assert.Equal("Ljubav", cyr.GetCellString(1, "A"));
         Assert.Equal("Njiva", cyr.GetCellString(2, "B"));
+        Assert.Equal(XLDataType.Number, cyr.AsWorkSheet().Cell(1, "B").DataType);
+        Assert.Equal("B1*2", cyr.AsWorkSheet().Cell(1, "C").FormulaA1);
     }
 
     [Fact]

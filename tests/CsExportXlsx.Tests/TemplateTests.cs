@@ -78,12 +78,15 @@ public class TemplateTests : IDisposable
             ws.Cell("A1").Value = "{{nepoznato}}";
             ws.Cell("A2").Value = "{{global.nema}}";
             ws.Cell("A3").Value = "{{global.ima}}";
+            ws.Cell("A5").Value = "{{item.nema}}";
+            ws.Range("A5:A5").AddToNamed("Lista");
         });
         using var template = new csExportTemplate(file);
         template.AddGlobalVariable("ima", "da");
+        template.AddVariableAlias("Lista", new[] { "a", "b" });
         var result = template.Generate();
         Assert.True(result.HasErrors);
-        Assert.Equal(2, result.Errors.Count);
+        Assert.Equal(4, result.Errors.Count);
         Assert.Contains("{{nepoznato}}", result.Errors[0]);
         Assert.Contains("{{global.nema}}", result.Errors[1]);
         Assert.Equal("da", template.Workbook.Worksheet(1).Cell("A3").GetString());
