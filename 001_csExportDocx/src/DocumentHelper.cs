@@ -407,14 +407,13 @@ namespace csExportDocx
             {
                 foreach (Block block in section.Blocks)
                 {
-                    // Leaves the block loop of the current section when the next same-level
-                    // heading appears. The outer loop keeps going, and because found stays true,
-                    // later sections are copied again. The same check runs after copying, at line
-                    // 331.
+                    // The next same-level heading ends the copy: found is cleared, so later sections
+                    // add nothing. The same check runs after copying.
                     if (found && block is Paragraph paragraphNode)
                     {
                         if (paragraphNode.ParagraphFormat?.Style?.Name != null && string.Equals(paragraphNode.ParagraphFormat.Style.Name, $"Heading {nivo}", StringComparison.OrdinalIgnoreCase) && paragraphNode != currentHeading)
                         {
+                            found = false;
                             break;
                         }
                     }
@@ -504,6 +503,7 @@ namespace csExportDocx
                     {
                         if (paragraphNode.ParagraphFormat?.Style?.Name != null && string.Equals(paragraphNode.ParagraphFormat.Style.Name, $"Heading {nivo}", StringComparison.OrdinalIgnoreCase) && paragraphNode != currentHeading)
                         {
+                            found = false;
                             break;
                         }
                     }
@@ -564,16 +564,15 @@ namespace csExportDocx
             {
                 Paragraph paragraphNode = (Paragraph)selement;
 
-                // Only the first occurrence of each placeholder in a paragraph is replaced. A key
-                // that appears twice in one paragraph leaves the second copy in place.
+                // Every occurrence of each placeholder in a paragraph is replaced, the last first, so
+                // the earlier positions stay valid.
                 foreach (KeyValuePair<string, string> entry in mergeData)
                 {
                     var refname = "{{" + entry.Key + "}}";
                     var replacement = entry.Value;
                     // Find works on the paragraph's content range, so a placeholder split across
                     // runs can still be found.
-                    var found = paragraphNode.Content.Find(refname).FirstOrDefault();
-                    if (found != null)
+                    foreach (var found in paragraphNode.Content.Find(refname).Reverse().ToList())
                     {
                         found.LoadText(replacement ?? string.Empty);
                     }
@@ -1150,6 +1149,7 @@ namespace csExportDocx
             // ParseMarkdown can add paragraphs itself, for headings and list items. For list items
             // the returned runs go into that list paragraph, not into the paragraph found above.
             var runs = ParseMarkdown(text, documentModel);
+            paragraph = activeSection.Blocks.OfType<Paragraph>().Last();
 
             // For a heading the returned list is empty, so nothing is added here.
             foreach (var run in runs)
@@ -1938,8 +1938,7 @@ namespace csExportDocx
         }
 
         /// <summary>
-        /// Replaces only the first match in each paragraph. Later matches in the same paragraph
-        /// stay.
+        /// Replaces every match in each paragraph.
         /// </summary>
         public DocumentHelper FindAndReplaceText(string searchText, string replaceText)
         {
@@ -1950,8 +1949,7 @@ namespace csExportDocx
             {
                 // Uzimanje glave paragrafa
                 Paragraph paragraphNode = (Paragraph)element;
-                var found = paragraphNode.Content.Find(searchText).FirstOrDefault();
-                if (found != null)
+                foreach (var found in paragraphNode.Content.Find(searchText).Reverse().ToList())
                 {
                     found.LoadText(replaceText);
                 }
@@ -2261,15 +2259,17 @@ namespace csExportDocx
             ParagraphFormat paragraphFormat = paragraph.ParagraphFormat.Clone();
 
             // Klonirajte ParagraphStyle od paragraph.ParagraphFormat.Style
-            ParagraphStyle cloneStyle = paragraphFormat.Style!;
+            ParagraphStyle sourceStyle = paragraphFormat.Style!;
+            ParagraphStyle cloneStyle = new ParagraphStyle(styleName) { BaseStyle = sourceStyle.BaseStyle, CharacterFormat = sourceStyle.CharacterFormat.Clone() };
 
             // Klonirajte Style od cloneStyle.ParagraphFormat
-            ParagraphFormat cloneFormat = cloneStyle.ParagraphFormat!.Clone();
+            ParagraphFormat cloneFormat = sourceStyle.ParagraphFormat!.Clone();
 
             // Postavi klonirani ParagraphFormat
             cloneStyle.ParagraphFormat = cloneFormat;
 
-            cloneStyle.Name = styleName;
+            // Kopija se dodaje u dokument; originalni stil ostaje
+            documentModel.Styles.Add(cloneStyle);
 
             ParagraphStyleProxy newStyleProxy = new ParagraphStyleProxy(this, cloneStyle);
 
@@ -2418,7 +2418,7 @@ namespace csExportDocx
         }
 
         /// <summary>
-        /// Empties only the first match in each paragraph.
+        /// Empties every match in each paragraph.
         /// </summary>
         public DocumentHelper DeleteTextInDocument(string text)
         {
@@ -2429,8 +2429,7 @@ namespace csExportDocx
             {
                 // Uzimanje glave paragrafa
                 Paragraph paragraphNode = (Paragraph)element;
-                var found = paragraphNode.Content.Find(text).FirstOrDefault();
-                if (found != null)
+                foreach (var found in paragraphNode.Content.Find(text).Reverse().ToList())
                 {
                     found.LoadText(string.Empty);
                 }

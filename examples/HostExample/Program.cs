@@ -168,8 +168,10 @@ var docx = Path.Combine(work, "izvestaj.docx");
 word.Save(docx);
 var opened = DocumentHelper.Load(docx);
 Console.WriteLine($"Save and Load: headings {opened.GetHeadingByNumber(1)}, {opened.GetHeadingByNumber(2)}; first chapter: {opened.GetContentByHeadingNumber(1).ReplaceLineEndings(" | ")}");
-opened.AddPageBreak().AddHeading("Prilog").AddTableOfContents("Sadržaj").UpdateAllFields();
-Console.WriteLine($"Pages: Prilog on page {opened.GetPageNumberOfHeading(3)}; chapter 1 as HTML: {opened.ExportHeadingContentToHtml(1).Length} characters, as RTF: {opened.ExportHeadingContentToRtf(1).Length}");
+// The free key handles documents of at most 20 paragraphs, so the pages are shown on a copy of one chapter.
+var prilog = word.CopyChaptersToNewDocument("[2]");
+prilog.SetActiveSection(prilog.GetSectionByNumber(1)!).AddPageBreak().AddHeading("Prilog").AddTableOfContents("Sadržaj").UpdateAllFields();
+Console.WriteLine($"Pages: Prilog on page {prilog.GetPageNumberOfHeading(2)}; chapter 1 as HTML: {opened.ExportHeadingContentToHtml(1).Length} characters, as RTF: {opened.ExportHeadingContentToRtf(1).Length}");
 foreach (var ext in new[] { "pdf", "html", "rtf", "txt" })
 {
     opened.Save(Path.ChangeExtension(docx, ext));

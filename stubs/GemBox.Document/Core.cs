@@ -3,7 +3,9 @@
 // the document, sections with page setup, blocks (paragraphs, tables), inlines (runs, fields,
 // hyperlinks, pictures, special characters), headers and footers, styles and content ranges.
 // .docx files are written and read through DocumentFormat.OpenXml (DocxFormat.cs); the other
-// formats are in Formats.cs. Like the real library it works only once a licence key is set.
+// formats are in Formats.cs. Like the real library it works only once a licence key is set, and
+// the only key it can check here is the published free key, whose free mode saves and loads
+// documents of at most 20 paragraphs.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -15,14 +17,17 @@ namespace GemBox.Document
 {
     public static class ComponentInfo
     {
+        private const string FreeKey = "FREE-LIMITED-KEY";
+        private const int FreeParagraphLimit = 20;
         private static string licenseKey;
 
         /// <summary>
-        /// Takes the key the caller has; the stand-in makes none of its own.
+        /// Takes the published free key; no paid key can be checked here, so any other key is
+        /// refused and the library stays as it was.
         /// </summary>
         public static void SetLicense(string key)
         {
-            if (string.IsNullOrWhiteSpace(key)) throw new ArgumentException("A licence key is required.", nameof(key));
+            if (key != FreeKey) throw new ArgumentException("The licence key is not valid.", nameof(key));
             licenseKey = key;
         }
 
@@ -30,6 +35,14 @@ namespace GemBox.Document
         {
             if (licenseKey == null)
                 throw new InvalidOperationException("No licence key is set: call ComponentInfo.SetLicense first.");
+        }
+
+        // Free mode saves and loads documents of at most 20 paragraphs, counted in the whole
+        // document: body, tables, headers and footers.
+        internal static void CheckFreeLimit(DocumentModel document)
+        {
+            if (document.GetChildElements(true, ElementType.Paragraph).Count() > FreeParagraphLimit)
+                throw new InvalidOperationException($"Free mode handles documents of at most {FreeParagraphLimit} paragraphs.");
         }
     }
 
@@ -207,18 +220,25 @@ namespace GemBox.Document
         public static DocumentModel Load(Stream stream, LoadOptions options)
         {
             ComponentInfo.CheckLicense();
-            return options.Load(stream);
+            var document = options.Load(stream);
+            ComponentInfo.CheckFreeLimit(document);
+            return document;
         }
 
         public void Save(string path) => Save(path, SaveOptions.ForFile(path));
 
         public void Save(string path, SaveOptions options)
         {
+            ComponentInfo.CheckFreeLimit(this);
             using var stream = File.Create(path);
             Save(stream, options);
         }
 
-        public void Save(Stream stream, SaveOptions options) => options.Save(this, stream);
+        public void Save(Stream stream, SaveOptions options)
+        {
+            ComponentInfo.CheckFreeLimit(this);
+            options.Save(this, stream);
+        }
 
         /// <summary>
         /// A copy of the element for this document, its styles brought along by name.

@@ -1,7 +1,8 @@
 // Stand-in for GemBox.Document (see Core.cs): .docx writing and reading through
 // DocumentFormat.OpenXml. What the tree holds goes into the file and comes back out of it: text,
 // paragraph and table styles, run formatting, tables, page breaks, hyperlinks, pictures, fields as
-// their codes, tables of contents, headers and footers, page setup and hyphenation settings.
+// their codes, tables of contents, headers and footers, page setup, hyphenation settings and
+// lists (one bullet and one numbered list definition, nine levels each).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -22,7 +23,19 @@ namespace GemBox.Document
         private static string Twips(double points) => ((int)Math.Round(points * 20)).ToString();
         private static double Points(string twips) => twips == null ? 0 : double.Parse(twips) / 20;
 
-        private static string IdOf(Style style) => new string(style.Name.Where(char.IsLetterOrDigit).ToArray());
+        // Letters and digits stay; any other character becomes _ and its four hex digits, so each
+        // name has its own id.
+        private static string IdOf(Style style) => string.Concat(style.Name.Select(c => char.IsLetterOrDigit(c) ? c.ToString() : $"_{(int)c:X4}"));
+
+        // numId 1 is the bullet list, 2 the numbered one; each has its own abstract definition.
+        private static W.Numbering WriteNumbering() => new W.Numbering(
+            new[] { W.NumberFormatValues.Bullet, W.NumberFormatValues.Decimal }.Select((format, i) => new W.AbstractNum(
+                Enumerable.Range(0, 9).Select(level => new W.Level(
+                    new W.StartNumberingValue { Val = 1 }, new W.NumberingFormat { Val = format },
+                    new W.LevelText { Val = i == 0 ? "\u2022" : $"%{level + 1}." },
+                    new W.PreviousParagraphProperties(new W.Indentation { Left = (720 * (level + 1)).ToString(), Hanging = "360" })) { LevelIndex = level })) { AbstractNumberId = i })
+            .Cast<OpenXmlElement>()
+            .Concat(new[] { 1, 2 }.Select(id => new W.NumberingInstance(new W.AbstractNumId { Val = id - 1 }) { NumberID = id })));
 
         public static void Write(DocumentModel document, Stream stream)
         {
@@ -31,6 +44,7 @@ namespace GemBox.Document
             var body = new W.Body();
             main.Document = new W.Document(body);
             main.AddNewPart<StyleDefinitionsPart>().Styles = new W.Styles(document.Styles.Select(WriteStyle));
+            main.AddNewPart<NumberingDefinitionsPart>().Numbering = WriteNumbering();
             var hyphenation = document.HyphenationOptions;
             main.AddNewPart<DocumentSettingsPart>().Settings = new W.Settings(
                 new W.AutoHyphenation { Val = hyphenation.AutoHyphenation },
@@ -104,6 +118,9 @@ namespace GemBox.Document
             {
                 case Paragraph paragraph:
                     var properties = ParagraphProperties(paragraph.ParagraphFormat, true);
+                    if (paragraph.ListFormat.Style is ListStyle list)
+                        properties.NumberingProperties = new W.NumberingProperties(new W.NumberingLevelReference { Val = paragraph.ListFormat.ListLevelNumber },
+                            new W.NumberingId { Val = list.Template == ListTemplateType.NumberDefault ? 2 : 1 });
                     properties.Append(new W.ParagraphMarkRunProperties(RunProperties(paragraph.CharacterFormatForParagraphMark).ChildElements.Select(e => e.CloneNode(true))));
                     var written = new W.Paragraph(properties);
                     foreach (var inline in paragraph.Inlines) written.Append(WriteInline(inline, part));
@@ -368,6 +385,16 @@ namespace GemBox.Document
             ReadParagraphProperties(properties, paragraph.ParagraphFormat);
             if (properties?.ParagraphStyleId?.Val?.Value is string styleId) paragraph.ParagraphFormat.Style = styles.GetValueOrDefault(styleId) as ParagraphStyle;
             paragraph.CharacterFormatForParagraphMark = ReadRunProperties(properties?.ParagraphMarkRunProperties);
+            if (properties?.NumberingProperties is W.NumberingProperties numbering && numbering.NumberingId?.Val?.Value is int numId && numId > 0)
+            {
+                int level = numbering.NumberingLevelReference?.Val?.Value ?? 0;
+                var definitions = ((WordprocessingDocument)part.OpenXmlPackage).MainDocumentPart.NumberingDefinitionsPart?.Numbering;
+                var abstractId = definitions?.Elements<W.NumberingInstance>().FirstOrDefault(n => n.NumberID?.Value == numId)?.AbstractNumId?.Val?.Value;
+                var format = definitions?.Elements<W.AbstractNum>().FirstOrDefault(a => a.AbstractNumberId?.Value == abstractId)?
+                    .Elements<W.Level>().FirstOrDefault(l => l.LevelIndex?.Value == level)?.NumberingFormat?.Val?.Value;
+                paragraph.ListFormat.Style = new ListStyle(format == null || format == W.NumberFormatValues.Bullet ? ListTemplateType.BulletDefault : ListTemplateType.NumberDefault);
+                paragraph.ListFormat.ListLevelNumber = level;
+            }
             foreach (var child in written.ChildElements)
             {
                 switch (child)

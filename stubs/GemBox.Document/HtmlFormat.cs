@@ -1,6 +1,6 @@
 // Stand-in for GemBox.Document (see Core.cs): HTML. Saving writes the tree as plain HTML; loading
 // parses with HtmlAgilityPack into paragraphs, headings, runs with bold, italic and underline,
-// lists, tables, hyperlinks and line breaks.
+// lists, tables, hyperlinks, line breaks and page breaks.
 using System;
 using System.IO;
 using System.Linq;
@@ -31,13 +31,14 @@ namespace GemBox.Document
 
         private static StringBuilder WriteBlocks(StringBuilder html, System.Collections.Generic.IEnumerable<Block> blocks)
         {
-            bool inList = false;
+            string list = null;
             foreach (var block in blocks)
             {
-                bool listItem = block is Paragraph { ListFormat.Style: not null };
-                if (inList && !listItem) html.Append("</ul>\n");
-                if (!inList && listItem) html.Append("<ul>\n");
-                inList = listItem;
+                var listTag = block is Paragraph { ListFormat.Style: ListStyle style } ? style.Template == ListTemplateType.NumberDefault ? "ol" : "ul" : null;
+                bool listItem = listTag != null;
+                if (list != null && list != listTag) html.Append("</").Append(list).Append(">\n");
+                if (listItem && list != listTag) html.Append('<').Append(listTag).Append(">\n");
+                list = listTag;
                 switch (block)
                 {
                     case Paragraph paragraph:
@@ -64,7 +65,7 @@ namespace GemBox.Document
                         break;
                 }
             }
-            if (inList) html.Append("</ul>\n");
+            if (list != null) html.Append("</").Append(list).Append(">\n");
             return html;
         }
 
@@ -78,7 +79,7 @@ namespace GemBox.Document
                                 + (format.FontName != null ? $"font-family:{format.FontName};" : "") + (format.Size > 0 ? $"font-size:{format.Size}pt;" : "");
                     var open = (format.Bold ? "<b>" : "") + (format.Italic ? "<i>" : "") + (format.UnderlineStyle == UnderlineType.Single ? "<u>" : "") + (format.Strikethrough ? "<s>" : "");
                     var close = (format.Strikethrough ? "</s>" : "") + (format.UnderlineStyle == UnderlineType.Single ? "</u>" : "") + (format.Italic ? "</i>" : "") + (format.Bold ? "</b>" : "");
-                    html.Append(style.Length > 0 ? $"<span style=\"{style}\">" : "").Append(open).Append(WebUtility.HtmlEncode(run.Value)).Append(close).Append(style.Length > 0 ? "</span>" : "");
+                    html.Append(style.Length > 0 ? $"<span style=\"{style}\">" : "").Append(open).Append(Regex.Replace(WebUtility.HtmlEncode(run.Value), "\r\n|\r|\n", "<br>")).Append(close).Append(style.Length > 0 ? "</span>" : "");
                     break;
                 case Hyperlink link:
                     html.Append($"<a href=\"{WebUtility.HtmlEncode(link.Address)}\">{WebUtility.HtmlEncode(link.DisplayText)}</a>");
@@ -127,6 +128,12 @@ namespace GemBox.Document
                     continue;
                 }
                 loose = null;
+                if (node.GetAttributeValue("style", "").Contains("page-break-before"))
+                {
+                    var pageBreak = new Paragraph(document);
+                    pageBreak.Inlines.Add(new SpecialCharacter(document, SpecialCharacterType.PageBreak));
+                    blocks.Add(pageBreak);
+                }
                 switch (node.Name)
                 {
                     case "p" or "pre" or "h1" or "h2" or "h3" or "h4" or "h5" or "h6":

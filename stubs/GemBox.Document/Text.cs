@@ -349,12 +349,14 @@ namespace GemBox.Document
         private readonly Element element;
         private readonly int start;
         private readonly int length;
+        private readonly bool whole;
 
         internal ContentRange(Element element, int start = 0, int length = -1)
         {
             this.element = element;
             this.start = start;
             this.length = length < 0 ? element.Text.Length : length;
+            whole = length < 0;
         }
 
         public ContentPosition Start => new ContentPosition(element);
@@ -366,17 +368,19 @@ namespace GemBox.Document
             var paragraphs = element is Paragraph p ? new[] { p } : element.GetChildElements(true, ElementType.Paragraph).Cast<Paragraph>();
             foreach (var paragraph in paragraphs.ToList())
             {
-                var found = paragraph.Text.IndexOf(text, StringComparison.Ordinal);
-                if (found >= 0 && text.Length > 0) yield return new ContentRange(paragraph, found, text.Length);
+                var content = paragraph.Text;
+                for (var found = content.IndexOf(text, StringComparison.Ordinal); found >= 0 && text.Length > 0; found = content.IndexOf(text, found + text.Length, StringComparison.Ordinal))
+                    yield return new ContentRange(paragraph, found, text.Length);
             }
         }
 
         /// <summary>
-        /// Puts the text in place of the range; in a paragraph the runs keep their formatting.
+        /// Puts the text in place of the range; in a paragraph a match's runs keep their formatting
+        /// and the other inlines stay, while the whole content is replaced by one run.
         /// </summary>
         public ContentRange LoadText(string text)
         {
-            if (element is Paragraph paragraph && (start > 0 || length < paragraph.Text.Length))
+            if (element is Paragraph paragraph && !whole)
             {
                 Replace(paragraph, start, length, text);
                 return new ContentRange(paragraph, start, text.Length);

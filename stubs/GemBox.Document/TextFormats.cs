@@ -44,17 +44,28 @@ namespace GemBox.Document
             document.Sections.Add(section);
             using var reader = new StreamReader(stream, Encoding.UTF8);
             for (var line = reader.ReadLine(); line != null; line = reader.ReadLine())
-                section.Blocks.Add(new Paragraph(document, line));
+            {
+                // A form feed is the page break that WriteText wrote.
+                var paragraph = new Paragraph(document);
+                var parts = line.Split('\f');
+                for (int i = 0; i < parts.Length; i++)
+                {
+                    if (i > 0) paragraph.Inlines.Add(new SpecialCharacter(document, SpecialCharacterType.PageBreak));
+                    if (parts[i].Length > 0) paragraph.Inlines.Add(new Run(document, parts[i]));
+                }
+                section.Blocks.Add(paragraph);
+            }
             return document;
         }
 
         private static string RtfText(string text)
         {
             var rtf = new StringBuilder();
-            foreach (var ch in text)
+            foreach (var ch in text.Replace("\r\n", "\n").Replace('\r', '\n'))
             {
                 if (ch is '\\' or '{' or '}') rtf.Append('\\').Append(ch);
                 else if (ch == '\t') rtf.Append("\\tab ");
+                else if (ch is '\n' or '\v') rtf.Append("\\line ");
                 else if (ch > 127) rtf.Append("\\u").Append((short)ch).Append('?');
                 else if (ch >= 32) rtf.Append(ch);
             }
@@ -72,8 +83,9 @@ namespace GemBox.Document
                 if (inline is Run run)
                 {
                     var format = run.CharacterFormat;
-                    rtf.Append('{').Append(format.Bold ? "\\b" : "").Append(format.Italic ? "\\i" : "").Append(format.UnderlineStyle == UnderlineType.Single ? "\\ul" : "")
-                       .Append(' ').Append(text).Append('}');
+                    // The space ends the control words; with none, it would be text.
+                    var words = (format.Bold ? "\\b" : "") + (format.Italic ? "\\i" : "") + (format.UnderlineStyle == UnderlineType.Single ? "\\ul" : "");
+                    rtf.Append('{').Append(words).Append(words.Length > 0 ? " " : "").Append(text).Append('}');
                 }
                 else if (inline is SpecialCharacter { CharacterType: SpecialCharacterType.PageBreak }) rtf.Append("\\page ");
                 else rtf.Append(text);
@@ -125,10 +137,11 @@ namespace GemBox.Document
                 var blocks = page.Section.HeadersFooters.Where(h => h.HeaderFooterType == HeaderFooterType.HeaderDefault).SelectMany(h => h.Blocks)
                     .Concat(page.Section.Blocks.Where(b => page.Elements.Contains(b) || b.GetChildElements(true).Any(page.Elements.Contains)))
                     .Concat(page.Section.HeadersFooters.Where(h => h.HeaderFooterType == HeaderFooterType.FooterDefault).SelectMany(h => h.Blocks));
-                foreach (var line in PageLines(blocks, page, pages.Count))
+                foreach (var line in PageLines(blocks, page, pages.Count).SelectMany(l => l.Split(new[] { "\r\n", "\n", "\r", "\v" }, StringSplitOptions.None)))
                 {
                     y -= 14;
-                    var text = unicode ? line : new string(line.Select(c => c < 256 ? c : '?').ToArray());
+                    // A line break has started a new line; no other control character is drawn.
+                    var text = new string(line.Where(c => !char.IsControl(c)).Select(c => unicode || c < 256 ? c : '?').ToArray());
                     if (text.Trim().Length > 0) pdfPage.AddText(text, 11, new PdfPoint(setup.PageMargins.Left, y), font);
                 }
             }
@@ -156,6 +169,7 @@ namespace GemBox.Document
                     {
                         Field { FieldType: FieldType.Page } => page.Number.ToString(),
                         Field { FieldType: FieldType.NumPages } => count.ToString(),
+                        SpecialCharacter { CharacterType: SpecialCharacterType.LineBreak } => "\n",
                         SpecialCharacter => " ",
                         _ => inline.TextOf().Replace('\t', ' ')
                     });

@@ -30,18 +30,23 @@ public class FormatTests : IDisposable
     public void ExportOneChapterToRtfAndHtml()
     {
         var helper = Chapters();
+        helper.AddNewSection();
+        helper.WriteLine("Nova sekcija");
+        helper.AddHeading("Dodatak");
         var rtf = helper.ExportHeadingContentToRtf(1);
         Assert.StartsWith("{\\rtf1", rtf);
-        Assert.Contains("Prvi pasus", rtf);
+        Assert.Contains("{Prvi pasus}", rtf);
         Assert.Contains("Hleb}\\cell", rtf);
         Assert.DoesNotContain("Kraj", rtf);
         Assert.Contains("{\\b Poslednji }", helper.ExportHeadingContentToRtf(2));
+        Assert.DoesNotContain("Nova sekcija", rtf);
 
         var html = helper.ExportHeadingContentToHtml(1);
         Assert.Contains("<h1>Uvod</h1>", html);
         Assert.Contains("<td><p>Hleb</p>", html);
         Assert.DoesNotContain("Kraj", html);
-        Assert.Equal("", helper.ExportHeadingContentToHtml(3));
+        Assert.DoesNotContain("Nova sekcija", html);
+        Assert.Equal("", helper.ExportHeadingContentToHtml(4));
     }
 
     [Fact]
@@ -132,5 +137,19 @@ public class FormatTests : IDisposable
         Assert.Contains("Prvi pasus", Texts(fromRtf));
         Assert.Contains("Hleb", Texts(fromRtf));
         Assert.Contains(fromRtf.GetDocument().GetChildElements(true, ElementType.Run).Cast<Run>(), r => r.Content.ToString().Contains("Poslednji") && r.CharacterFormat.Bold);
+        fromRtf.SavePageAsPng(1, PathOf("rtf2.png"));
+        var fromTxt = DocumentHelper.Load(PathOf("d.txt"));
+        fromTxt.SavePageAsPng(1, PathOf("txt2.png"));
+        fromTxt.Save(PathOf("t.pdf"));
+
+        var lines = DocumentHelper.CreateDocumentModel();
+        lines.AddTextToNewParagraph("jedan\r\ndva\f");
+        lines.Save(PathOf("l.pdf"));
+        Assert.Equal(new[] { "jedan", "dva" }, Texts(DocumentHelper.Load(PathOf("l.pdf"))));
+        foreach (var ext in new[] { "html", "rtf" })
+        {
+            lines.Save(PathOf("l." + ext));
+            Assert.Equal("jedan\vdva", Texts(DocumentHelper.Load(PathOf("l." + ext))).Single());
+        }
     }
 }

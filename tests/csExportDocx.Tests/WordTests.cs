@@ -48,12 +48,19 @@ public class WordTests : IDisposable
         helper.AddHeading("Naslov");
         helper.Write("Podebljano", bold: true).Write(" i ").WriteLine("kurziv", italic: true, textColor: "#FF0000", fontName: "Arial");
         helper.WriteFormatted("**jako** *nagnuto* __podvuceno__ ~~precrtano~~ ==istaknuto== ===oznaceno=== `kod`").WriteLine();
-        helper.WriteFormattedText("## Podnaslov\n- stavka\n\nkraj", true);
+        helper.WriteFormattedText("## Podnaslov\n- stavka\n  - podstavka\n\nkraj", true);
         helper.AddTextToNewParagraph("Zaseban pasus");
+        helper.AddHtmlToNewParagraph("<ol><li>prvi</li></ol>");
 
         var back = Reopen(helper);
-        Assert.Equal(new[] { "Naslov", "Podebljano i kurziv", "jako nagnuto podvuceno precrtano istaknuto oznaceno kod", "Podnaslov", "stavka", "kraj", "Zaseban pasus" }, Texts(back));
+        Assert.Equal(new[] { "Naslov", "Podebljano i kurziv", "jako nagnuto podvuceno precrtano istaknuto oznaceno kod", "Podnaslov", "stavka", "podstavka", "kraj", "Zaseban pasus", "prvi" }, Texts(back));
         var paragraphs = Paragraphs(back).Where(p => p.Content.ToString().Length > 0).ToList();
+        Assert.Equal(new[] { false, true, true, false, false, true }, paragraphs.Skip(3).Select(p => p.ListFormat.Style != null));
+        Assert.Equal(1, paragraphs[5].ListFormat.ListLevelNumber);
+        back.Save(PathOf("l.html"));
+        var html = File.ReadAllText(PathOf("l.html"));
+        Assert.Contains("<ul>\n<li>stavka</li>\n</ul>", html);
+        Assert.Contains("<ol>\n<li>prvi</li>\n</ol>", html);
         Assert.Equal("Heading 1", paragraphs[0].ParagraphFormat.Style.Name);
         Assert.Equal("Heading 2", paragraphs[3].ParagraphFormat.Style.Name);
         var runs = paragraphs[1].Inlines.OfType<Run>().ToList();
@@ -95,6 +102,7 @@ public class WordTests : IDisposable
     public void EditTheText()
     {
         var helper = Chapters();
+        helper.WriteLine("{{ime}} i {{ime}}: Treci i Treci pasus pasus");
         helper.PerformTextMerge("{\"ime\":\"Ana\"}");
         helper.FindAndReplaceText("Treci", "Poslednji");
         helper.DeleteTextInDocument(" pasus");
@@ -107,7 +115,7 @@ public class WordTests : IDisposable
         copy.FindAndReplaceText("Umetnuto", "Samo u kopiji");
 
         var texts = Texts(Reopen(helper));
-        Assert.Equal(new[] { "1. Uvod", "Prvi", "Iz drugog dokumenta", "Umetnuto", " Ana.", "1.1. Detalji", "Drugi {{TABELA_1}}", "2. Zakljucak", "Poslednji." }, texts);
+        Assert.Equal(new[] { "1. Uvod", "Prvi", "Iz drugog dokumenta", "Umetnuto", " Ana.", "1.1. Detalji", "Drugi {{TABELA_1}}", "2. Zakljucak", "Poslednji.", "Ana i Ana: Poslednji i Poslednji" }, texts);
         Assert.Contains("Samo u kopiji", Texts(copy));
     }
 
@@ -157,9 +165,10 @@ public class WordTests : IDisposable
         Assert.Equal(3, helper.JsonToDataTable(json).GetRowCount());
         Assert.Equal(3, helper.CreateDataTable().JsonToDataTable(json).GetRowCount());
 
+        data.RemoveRowByCondition("Naziv <> 'Kafa'");
         var documentTable = data.CreateDocumentTable();
         helper.AddTableToNewParagraph(documentTable.GetTable(), "Tabela 1", 1);
-        var marker = helper.CreateTableFromDescription("| Naziv | Cena |\n| Hleb | 50 |\n| Ukupno (merged 2 cells) |");
+        var marker = helper.CreateTableFromDescription("| Naziv | Cena |\n| Ukupno (merged 2 cells) |");
         helper.ReplaceTextWithTable("{{TABELA_1}}", marker.GetTable());
         helper.AddTableToNewParagraph(helper.CreateEmptyTable().GetTable());
 
@@ -171,8 +180,8 @@ public class WordTests : IDisposable
         var back = Reopen(helper);
         var tables = back.GetDocument().GetChildElements(true, ElementType.Table).Cast<Table>().ToList();
         Assert.Equal(3, tables.Count);
-        Assert.Equal("Naziv\tCena\r\nHleb\t50\r\nUkupno\r\n", tables[0].Content.ToString());
-        Assert.Equal(2, tables[0].Rows[2].Cells[0].ColumnSpan);
+        Assert.Equal("Naziv\tCena\r\nUkupno\r\n", tables[0].Content.ToString());
+        Assert.Equal(2, tables[0].Rows[1].Cells[0].ColumnSpan);
         Assert.StartsWith("Naziv\tKolicina\tCena\tDatum\r\nKafa\t3\t1.5\t06-05-2024", tables[1].Content.ToString());
         Assert.Equal(HorizontalAlignment.Center, tables[1].TableFormat.Alignment);
         Assert.Contains("Tabela 1", Texts(back));
@@ -196,12 +205,16 @@ public class WordTests : IDisposable
         Assert.Throws<ArgumentOutOfRangeException>(() => helper.SetParagraphAlignment(7));
         helper.WriteLine();
         helper.Write("Citiran").ApplyStyleToCurrentParagraph("Citat");
+        Assert.True(helper.SaveCurrentParagraphStyleAsNewStyle2("Citat kopija").GetParagraphStyle().CharacterFormat.Italic);
         Assert.Throws<InvalidOperationException>(() => helper.ApplyStyleToCurrentParagraph("Nepostojeci"));
         helper.WriteLine();
         helper.SetCurrentStyleByName("Plavi").WriteLine("Plavi pasus");
         helper.SetCurrentStyleByName("Novi", true).WriteLine("Novi pasus");
         helper.SetCurrentStyleByName("Nema").WriteLine("Normalan pasus");
         helper.SetCurrentStyle(citat).WriteLine("Opet citat");
+        helper.CreateParagraphStyle("Tabela 1").GetParagraphStyle().CharacterFormat.Bold = true;
+        helper.CreateParagraphStyle("Tabela-1");
+        helper.AddTextToNewParagraph("Prva tabela", "Tabela 1").AddTextToNewParagraph("Druga tabela", "Tabela-1").WriteLine();
         helper.SetParagraphStyle("Plavi");
 
         var back = Reopen(helper);
@@ -214,6 +227,9 @@ public class WordTests : IDisposable
         Assert.Equal("Verdana", run.CharacterFormat.FontName);
         Assert.Equal(HorizontalAlignment.Right, blue.ParagraphFormat.Alignment);
         Assert.Equal("Citat", StyleOf("Citiran"));
+        Assert.True(((ParagraphStyle)back.GetDocument().Styles["Citat kopija"]).CharacterFormat.Italic);
+        Assert.Equal("Tabela 1", StyleOf("Prva tabela"));
+        Assert.Equal("Tabela-1", StyleOf("Druga tabela"));
         Assert.True(((ParagraphStyle)back.GetDocument().Styles["Citat"]).CharacterFormat.Italic);
         Assert.Equal("Plavi", StyleOf("Novi pasus"));
         Assert.Equal("Novi", StyleOf("Normalan pasus"));
@@ -262,8 +278,10 @@ public class WordTests : IDisposable
         var png = PathOf("slika.png");
         File.WriteAllBytes(png, Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAQAAAACCAIAAAASFvFNAAAAEklEQVR4nGP4z8AARAwMDAwMAA/8Af/CIfWPAAAAAElFTkSuQmCC"));
         var helper = DocumentHelper.CreateDocumentModel();
-        helper.AddHyperlink("Sajt", "https://example.com/");
+        helper.Write("{{potpis}}", bold: true);
         helper.AddImage(png);
+        helper.PerformTextMerge("{\"potpis\":\"Petar\"}");
+        helper.AddHyperlink("Sajt", "https://example.com/");
         helper.AddImage(png, 40, 20, true);
         helper.InsertQrCode("https://example.com/").InsertEan13("5901234123457", true, 36).InsertCode128("ABC-1").InsertCode39("ABC");
         helper.Save(PathOf("l.docx"));
@@ -278,10 +296,29 @@ public class WordTests : IDisposable
         }
         var back = DocumentHelper.Load(PathOf("l.docx"));
         Assert.Contains("Sajt", Texts(back));
+        var signed = Paragraphs(back).First(p => p.Content.ToString() == "Petar");
+        Assert.True(signed.Inlines.OfType<Run>().Single().CharacterFormat.Bold);
+        Assert.Single(signed.Inlines.OfType<Picture>());
         var pictures = back.GetDocument().GetChildElements(true, ElementType.Picture).Cast<Picture>().ToList();
         Assert.Equal(3, pictures[0].Layout.Size.Width);
         Assert.Equal(40, pictures[1].Layout.Size.Width, 0.1);
         Assert.Equal(20, pictures[1].Layout.Size.Height, 0.1);
         Assert.Equal(4, back.GetDocument().GetChildElements(true, ElementType.Field).Count());
+    }
+
+    [Fact]
+    public void MadeUpLicenceKeyIsRefused()
+    {
+        Assert.Throws<ArgumentException>(() => DocumentHelper.SetLicense("MOJ-PLACENI-KLJUC"));
+    }
+
+    [Fact]
+    public void FreeModeSavesAtMostTwentyParagraphs()
+    {
+        var helper = DocumentHelper.CreateDocumentModel();
+        while (Paragraphs(helper).Count < 20) helper.AddTextToNewParagraph("Pasus");
+        helper.Save(PathOf("20.docx"));
+        helper.AddTextToNewParagraph("Dvadeset prvi");
+        Assert.Throws<InvalidOperationException>(() => helper.Save(PathOf("21.docx")));
     }
 }
