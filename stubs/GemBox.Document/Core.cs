@@ -231,7 +231,7 @@ namespace GemBox.Document
         {
             ComponentInfo.CheckFreeLimit(this);
             using var stream = File.Create(path);
-            Save(stream, options);
+            options.Save(this, stream);
         }
 
         public void Save(Stream stream, SaveOptions options)
