@@ -282,6 +282,8 @@ namespace csExportDocx
         public void SaveAsXml(string filePath)
         {
             if (filePath == null) throw new ArgumentNullException(nameof(filePath));
+            // WriteXml needs a table name; a table from JSON or the helper-only constructor has none.
+            if (string.IsNullOrEmpty(dt.TableName)) dt.TableName = "tabela";
             dt.WriteXml(filePath, System.Data.XmlWriteMode.WriteSchema);
         }
 

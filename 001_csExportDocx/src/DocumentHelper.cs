@@ -1235,17 +1235,17 @@ namespace csExportDocx
                     // The paragraph's old style is kept so the empty paragraph added after the
                     // heading uses it, and text after a heading does not stay in heading style.
                     ParagraphStyle? type = paragraph?.ParagraphFormat.Style;
-                    if (paragraph != null)
+                    if (paragraph != null && string.IsNullOrWhiteSpace(paragraph.Content.ToString()))
                     {
-                        // The current last paragraph is turned into the heading and its existing
-                        // text is replaced.
+                        // An empty last paragraph is turned into the heading. One that holds text
+                        // keeps it, and the heading is added after it.
                         paragraph.ParagraphFormat.Style = (ParagraphStyle)documentModel!.Styles.GetOrAdd((StyleTemplateType)((int)StyleTemplateType.Heading1 + (headingLevel - 1)));
                         paragraph.Content.LoadText(headingText);
                     }
                     else
                     {
                         var headingParagraph = new Paragraph(documentModel);
-                        type = (ParagraphStyle)documentModel!.Styles.GetOrAdd(StyleTemplateType.Normal);
+                        type ??= (ParagraphStyle)documentModel!.Styles.GetOrAdd(StyleTemplateType.Normal);
 
                         headingParagraph.ParagraphFormat.Style = (ParagraphStyle)documentModel.Styles.GetOrAdd((StyleTemplateType)((int)StyleTemplateType.Heading1 + (headingLevel - 1)));
                         headingParagraph.Content.LoadText(headingText);
@@ -1444,7 +1444,7 @@ namespace csExportDocx
                         Run run = new Run(documentModel, currentText.ToString());
                         ApplyFormatting(run, isBold, isItalic, isUnderline, isStrikethrough,
                             isHighlighted ? "#FF0000" : null,
-                            null,
+                            isMarked ? "#FFFF00" : null,
                             isCode ? "Consolas" : null);
                         runs.Add(run);
                         currentText.Clear();

@@ -80,9 +80,9 @@ namespace csExportDocx
                 }
                 catch (Exception)   
                 {
-                    // Reached when Columns.Add throws, for example on a duplicate field name; the
-                    // retry uses the same name and so can throw again out of this method.
-                    dataTable.Columns.Add(fld.field, typeof(string));
+                    // Reached when Columns.Add throws; a duplicate field name keeps its first column.
+                    if (!dataTable.Columns.Contains(fld.field))
+                        dataTable.Columns.Add(fld.field, typeof(string));
                 }
 
             }

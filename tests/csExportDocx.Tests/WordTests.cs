@@ -76,6 +76,10 @@ public class WordTests : IDisposable
         Assert.Equal(new GemBox.Document.Color(255, 0, 0), formatted[4].CharacterFormat.FontColor);
         Assert.Equal(new GemBox.Document.Color(255, 255, 0), formatted[5].CharacterFormat.HighlightColor);
         Assert.Equal("Consolas", formatted[6].CharacterFormat.FontName);
+
+        var textThenHeading = DocumentHelper.CreateDocumentModel();
+        textThenHeading.WriteFormattedText("tekst\n# Naslov\nposle");
+        Assert.Equal(new[] { "tekst", "Naslov", "posle" }, Texts(textThenHeading));
     }
 
     [Fact]
@@ -164,6 +168,8 @@ public class WordTests : IDisposable
         var json = data.AsJson();
         Assert.Equal(3, helper.JsonToDataTable(json).GetRowCount());
         Assert.Equal(3, helper.CreateDataTable().JsonToDataTable(json).GetRowCount());
+        helper.JsonToDataTable(json).SaveAsXml(PathOf("j.xml"));
+        Assert.Equal(3, helper.CreateDataTable().LoadFromXml(PathOf("j.xml")).GetRowCount());
 
         data.RemoveRowByCondition("Naziv <> 'Kafa'");
         var documentTable = data.CreateDocumentTable();
