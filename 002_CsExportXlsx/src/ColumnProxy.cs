@@ -186,7 +186,7 @@ namespace CsExportXlsx
         public string FontColor
         {
             get {
-                return System.Drawing.ColorTranslator.ToHtml(coll.Style.Font.FontColor.Color);
+                return System.Drawing.ColorTranslator.ToHtml(coll.Style.Font.FontColor.ToColor(coll.Worksheet));
             }
             set {
                 coll.Style.Font.FontColor = XLColor.FromHtml(value);
@@ -438,16 +438,16 @@ namespace CsExportXlsx
 
         /// <summary>
         /// Copies the whole column into the sheet "Range Copy" of a new workbook and saves that
-        /// workbook, so styling outside this column is not carried over. An empty theme name skips
-        /// the table and theme step.
+        /// workbook, so styling outside this column is not carried over. An empty theme name or an
+        /// empty column skips the table and theme step.
         /// </summary>
         public ColumnProxy SaveAs(string file, string themeName = "")
         {
-            var wb = new XLWorkbook();
+            using var wb = new XLWorkbook();
             var ws = wb.Worksheets.Add("Range Copy");
             coll.AsRange().CopyTo(ws);
 
-            if (!string.IsNullOrEmpty(themeName)) {
+            if (!string.IsNullOrEmpty(themeName) && ws.FirstCellUsed() != null) {
                 IXLTable? table;
 
                 // A fresh sheet holds no table, so a table is built over the used area, from the

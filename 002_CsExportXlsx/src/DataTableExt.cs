@@ -119,10 +119,10 @@ namespace CsExportXlsx
                     if (VFPDate)
                     {
                         // With VFPDate, DateTime columns are written as "^yyyy-MM-ddTHH:mm:ss"; a
-                        // DBNull in such a column throws on the cast.
+                        // DBNull in such a column stays empty.
                         if (columnType.ToString().ToLower() == "system.datetime" || columnType.ToString().ToLower() == "datetime")
                         {
-                            cellValue = ((DateTime)dtData.Rows[i][j]).ToString("^yyyy-MM-ddTHH:mm:ss");
+                            if (dtData.Rows[i][j] is DateTime date) cellValue = date.ToString("^yyyy-MM-ddTHH:mm:ss");
                         }
                     }
                     // CRLF must be escaped before the lone LF and CR so a pair becomes one "\r\n"
@@ -177,8 +177,8 @@ namespace CsExportXlsx
         
         
         /// <summary>
-        /// Commas inside values become ";" and no quoting is applied, so every row keeps the
-        /// header's column count.
+        /// Commas inside values become ";" and line breaks the escapes \r\n, \n and \r. No quoting
+        /// is applied, so every row keeps the header's column count.
         /// </summary>
         public static StringBuilder GetCsvString(this System.Data.DataTable dtData, bool VFPDate = false)
         {
@@ -201,9 +201,11 @@ namespace CsExportXlsx
                     {
                         if (columnType.ToString().ToLower() == "system.datetime" || columnType.ToString().ToLower() == "datetime")
                         {
-                            cellValue = ((DateTime)dtData.Rows[i][j]).ToString("^yyyy-MM-ddTHH:mm:ss");
+                            if (dtData.Rows[i][j] is DateTime date) cellValue = date.ToString("^yyyy-MM-ddTHH:mm:ss");
                         }
                     }
+                    // Line breaks are escaped as in the tab-delimited text, so a value stays on its row.
+                    cellValue = cellValue.Replace(Environment.NewLine, "\\r\\n").Replace("\n", "\\n").Replace("\r", "\\r");
 
                     if (j == dtData.Columns.Count - 1) sb.Append(cellValue.Replace(",", ";"));
                     else sb.Append(cellValue.Replace(",", ";") + ",");

@@ -122,8 +122,8 @@ namespace CsExportXlsx
         }	        
         
         /// <summary>
-        /// On append, a null value is stored as DBNull and anything else is cast to DateTime; on
-        /// update the value is assigned as passed, without the cast or null mapping.
+        /// A null value is stored as DBNull. On append anything else is cast to DateTime; on update
+        /// the value is assigned as passed, without the cast.
         /// </summary>
         public DataTable AddDateTime(string cField, dynamic dtValue, int rowIndex = -1)
         {
@@ -139,7 +139,7 @@ namespace CsExportXlsx
 	        }
 	        else if ((rowIndex >= 0) && (rowIndex < dt.Rows.Count))
 	        {
-		        dt.Rows[rowIndex][cField] = dtValue;
+		        dt.Rows[rowIndex][cField] = dtValue ?? DBNull.Value;
 	        }
 	        else
 	        {
@@ -212,6 +212,8 @@ namespace CsExportXlsx
         {
 	        if(filePath is null) throw new ArgumentNullException(nameof(filePath));
 	        
+	        // WriteXml needs a table name; a table from JSON has none.
+	        if (string.IsNullOrEmpty(dt.TableName)) dt.TableName = "tabela";
             dt.WriteXml(filePath, XmlWriteMode.WriteSchema);
         }	        
         

@@ -94,9 +94,9 @@ namespace CsExportXlsx
         /// <summary>
         /// Muda o status da fonte para Sublinhado da célula indicada
         /// </summary>
-        public static IXLRangeBase SetFontUnderline(IXLRangeBase item, int lStyle = 2)
+        public static IXLRangeBase SetFontUnderline(IXLRangeBase item, int lStyle = 3)
         {
-            // The default of 2 is cast to XLFontUnderlineValues like any other int, so the caller
+            // The default of 3 is Single; any int is cast to XLFontUnderlineValues, so the caller
             // chooses the underline kind by its enum number.
             item.Style.Font.SetUnderline((XLFontUnderlineValues)lStyle);
             return item;
@@ -109,6 +109,15 @@ namespace CsExportXlsx
         {
             item.Style.Font.SetFontColor(XLColor.FromHtml(cHexValue));
             return item;
+        }
+
+        /// <summary>
+        /// The colour as System.Drawing gives it; a theme colour, as in the default font of a file
+        /// saved by Excel, is looked up in the workbook's theme.
+        /// </summary>
+        public static System.Drawing.Color ToColor(this XLColor color, IXLWorksheet sheet)
+        {
+            return color.ColorType == XLColorType.Theme ? sheet.Workbook.Theme.ResolveThemeColor(color.ThemeColor).Color : color.Color;
         }
 
         /// <summary>

@@ -210,7 +210,7 @@ namespace CsExportXlsx
         /// The colour is read as an HTML string through ColorTranslator.ToHtml and written through
         /// XLColor.FromHtml, so the host uses the same text format in both directions.
         /// </summary>
-        public string FontColor { get { return System.Drawing.ColorTranslator.ToHtml(rangebase.Style.Font.FontColor.Color); } set => rangebase.Style.Font.FontColor = XLColor.FromHtml(value); }
+        public string FontColor { get { return System.Drawing.ColorTranslator.ToHtml(rangebase.Style.Font.FontColor.ToColor(rangebase.Worksheet)); } set => rangebase.Style.Font.FontColor = XLColor.FromHtml(value); }
         public string BackgroundColor { get { return System.Drawing.ColorTranslator.ToHtml(rangebase.Style.Fill.BackgroundColor.Color); } set => rangebase.Style.Fill.BackgroundColor = XLColor.FromHtml(value); }
 
         public double FontSize { get => rangebase.Style.Font.FontSize; set => rangebase.Style.Font.FontSize = value; }

@@ -147,7 +147,7 @@ namespace CsExportXlsx
         {
             // Returns an HTML color string. Colors that have no System.Drawing equivalent cannot
             // be read this way.
-            get { return System.Drawing.ColorTranslator.ToHtml(range.Style.Font.FontColor.Color); }
+            get { return System.Drawing.ColorTranslator.ToHtml(range.Style.Font.FontColor.ToColor(range.Worksheet)); }
             set { range.Style.Font.FontColor = XLColor.FromHtml(value); }
         }
 
@@ -514,23 +514,20 @@ namespace CsExportXlsx
         // Method for SaveAs
         public RangeProxy SaveAs(string file, string sheetName = "Sheet1", string themeName = "")
         {
-            var workBook = new XLWorkbook();
+            using var workBook = new XLWorkbook();
 
             var workSheet = workBook.Worksheets.Add(sheetName);
             // The range is copied to the top-left of the new sheet, so its addresses there start
             // at A1, not at the original position.
             range.CopyTo(workSheet);
 
-            // Primena teme ako je zadata
-            if (!string.IsNullOrEmpty(themeName))
+            // Primena teme ako je zadata; an empty copied range is saved without a table
+            if (!string.IsNullOrEmpty(themeName) && workSheet.FirstCellUsed() != null)
             {
                 IXLTable iXLTable;
                 // Ako nije formatirana u excel kao tabela, napravi tabelu
                 if (workSheet.Tables.Count() < 1)
                 {
-                    // With an empty copied range, FirstCellUsed and LastCellUsed return null, and
-                    // the next line would then fail. A theme therefore needs at least one used
-                    // cell.
                     IXLCell firstCell = workSheet.FirstCellUsed();
                     IXLCell lastCell = workSheet.LastCellUsed();
                     IXLRange tableRange = workSheet.Range(firstCell.Address, lastCell.Address);
@@ -1442,10 +1439,8 @@ namespace CsExportXlsx
         public RangeProxy SetBorders(int  borderStyle)
         {
 
-            // Unlike the other border setters, this one casts the int straight to the enum without
-            // going through ConvertToBorderStyle. Its numbering is therefore the enum's own, not
-            // the 0 to 13 host codes.
-            this.range.Style.Border.OutsideBorder = (XLBorderStyleValues)borderStyle;
+            // Like the other border setters, this one takes the 0 to 13 host codes.
+            this.range.Style.Border.OutsideBorder = ConvertToBorderStyle(borderStyle);
 
             return this;
         }

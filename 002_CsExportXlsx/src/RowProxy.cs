@@ -208,7 +208,7 @@ namespace CsExportXlsx
       /// </summary>
       public string FontColor
       {
-         get { return ColorTranslator.ToHtml( row.Style.Font.FontColor.Color ); }
+         get { return ColorTranslator.ToHtml( row.Style.Font.FontColor.ToColor(row.Worksheet) ); }
          set { row.Style.Font.FontColor = XLColor.FromHtml( value ); }
       }
 

@@ -70,7 +70,7 @@ namespace CsExportXlsx
         /// FontSizeInt cuts off the fraction when read, so a size of 10.5 reads as 10.
         /// </summary>
         public int FontSizeInt { get { return (int)wSheet.Style.Font.FontSize; } set { wSheet.Style.Font.FontSize = (double)value; } }
-        public string FontColor { get { return System.Drawing.ColorTranslator.ToHtml(wSheet.Style.Font.FontColor.Color); } set { wSheet.Style.Font.FontColor = XLColor.FromHtml(value); } }
+        public string FontColor { get { return System.Drawing.ColorTranslator.ToHtml(wSheet.Style.Font.FontColor.ToColor(wSheet)); } set { wSheet.Style.Font.FontColor = XLColor.FromHtml(value); } }
         public WorkSheetProxy Clear(byte clearOptions)
         {
             wSheet.Clear((XLClearOptions)clearOptions);
@@ -441,14 +441,13 @@ namespace CsExportXlsx
         public WorkSheetProxy SaveAs(string file, string themeName = "")
         {
             // Creating ClosedXML workbook and worksheet to store the data
-            var wb = new XLWorkbook();
+            using var wb = new XLWorkbook();
             var ws = wb.Worksheets.Add();
             wSheet.AsRange().CopyTo(ws);
             
             // A theme needs a table. If the copy has none, one is created over the used area,
-            // first used cell to last used cell. On an empty sheet FirstCellUsed returns null, and
-            // building the range fails.
-            if (!string.IsNullOrEmpty(themeName))
+            // first used cell to last used cell. An empty sheet is saved without a table.
+            if (!string.IsNullOrEmpty(themeName) && ws.FirstCellUsed() != null)
             {
                 IXLTable table;
                 if (ws.Tables.Count() < 1)
@@ -583,8 +582,9 @@ namespace CsExportXlsx
         }
         /// <summary>
         /// GetFirstTable: returns table 0. If the sheet has no tables yet, it creates one over the
-        /// used area, which changes the sheet. SetTheme, GetThemeName and ShowAutoFilter rely on
-        /// this, so even reading the theme name can add a table.
+        /// used area, which changes the sheet; an empty sheet has none, and the result is null.
+        /// SetTheme, GetThemeName and ShowAutoFilter rely on this, so even reading the theme name
+        /// can add a table.
         /// </summary>
         public TableProxy GetFirstTable()
         {
@@ -592,6 +592,7 @@ namespace CsExportXlsx
             if (this.wSheet.Tables.Count() < 1)
             {
                 IXLCell firstCell = this.wSheet.FirstCellUsed();
+                if (firstCell == null) return null;
                 IXLCell lastCell = this.wSheet.LastCellUsed();
                 IXLRange range = this.wSheet.Range(firstCell.Address, lastCell.Address);
                 oTable = new TableProxy(this.helper,range.CreateTable());
@@ -606,17 +607,17 @@ namespace CsExportXlsx
         public WorkSheetProxy  SetTheme(string cTableTheme)
         {
             
-            this.GetFirstTable().Theme = helper.GetThemeFromName(cTableTheme);
+            this.GetFirstTable()?.Theme = helper.GetThemeFromName(cTableTheme);
             return this;
         }
         public string  GetThemeName()
         {
-            return this.GetFirstTable().Theme?.Name ?? "None";
+            return this.GetFirstTable()?.Theme?.Name ?? "None";
         }
 
         public WorkSheetProxy ShowAutoFilter(bool lValue)
         {
-            this.GetFirstTable().ShowAutoFilter = lValue;
+            this.GetFirstTable()?.ShowAutoFilter = lValue;
             return this;
         }
 

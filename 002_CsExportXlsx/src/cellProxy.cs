@@ -606,7 +606,7 @@ namespace CsExportXlsx
         /// </summary>
         public string FontColor
         {
-            get { return System.Drawing.ColorTranslator.ToHtml(cell.Style.Font.FontColor.Color); }
+            get { return System.Drawing.ColorTranslator.ToHtml(cell.Style.Font.FontColor.ToColor(cell.Worksheet)); }
             set { cell.Style.Font.FontColor = XLColor.FromHtml(value); }
         }
         public string BackgroundColor
@@ -650,10 +650,10 @@ namespace CsExportXlsx
             return this;
         }
         /// <summary>
-        /// The default of 2 is cast straight to XLFontUnderlineValues, so its meaning depends on
-        /// that enum's numeric order.
+        /// The value is cast straight to XLFontUnderlineValues, so its meaning depends on that
+        /// enum's numeric order; the default of 3 is Single.
         /// </summary>
-        public CellProxy SetFontUnderline(int lStyle = 2)
+        public CellProxy SetFontUnderline(int lStyle = 3)
         {
             cell.Style.Font.SetUnderline((XLFontUnderlineValues)lStyle);
             return this;

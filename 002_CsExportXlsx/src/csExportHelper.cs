@@ -435,7 +435,7 @@ namespace CsExportXlsx
 
 
         }
-        catch (Exception) { dt.Columns.Add(Column.field, typeof(string)); }
+        catch (Exception) { if (!dt.Columns.Contains(Column.field)) dt.Columns.Add(Column.field, typeof(string)); }
 
 
       }

@@ -73,9 +73,10 @@ namespace CsExportXlsx
             // Generiši ime za novi sheet ako nije određeno
             if (string.IsNullOrEmpty(newSheetName))
             {
-                // The generated name holds the source sheet number and a timestamp to the second.
-                // Two calls within the same second clash and AddWorksheet throws.
-                newSheetName = $"ExtractedColumns_{nWorkSheet}_{DateTime.Now:yyyyMMdd_HHmmss}";
+                // The generated name holds the source sheet number and a timestamp to the second,
+                // within the 31 characters a sheet name may have. Two calls within the same second
+                // clash and AddWorksheet throws.
+                newSheetName = $"Extracted_{nWorkSheet}_{DateTime.Now:yyyyMMdd_HHmmss}";
             }
 
             // Kreiraj novi radni list

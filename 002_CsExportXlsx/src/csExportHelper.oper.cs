@@ -12,7 +12,7 @@ namespace CsExportXlsx
 
         public csExportHelper ShowAutoFilter(int nWorkSheet, bool lValue)
         {
-            this.GetTable(nWorkSheet).ShowAutoFilter = lValue;
+            this.GetTable(nWorkSheet)?.ShowAutoFilter = lValue;
             return this;
         }
 
@@ -24,7 +24,8 @@ namespace CsExportXlsx
 
         /// <summary>
         /// If the sheet has no table yet, one is created over the used range, so the first call
-        /// changes the sheet. Later calls reuse the first table.
+        /// changes the sheet. Later calls reuse the first table. A completely empty sheet has no
+        /// table, and the result is null.
         /// </summary>
         public TableProxy GetTable(int nWorkSheet)
         {
@@ -33,9 +34,8 @@ namespace CsExportXlsx
             // This reads the sheet a second time, and it is the same object as S.
             if (this.GetWorkSheet(nWorkSheet).Tables.Count() < 1)
             {
-                // On a completely empty sheet FirstCellUsed returns null, and reading its Address
-                // throws.
                 var firstcell = S.FirstCellUsed();
+                if (firstcell == null) return null;
                 var lastcell = S.LastCellUsed();
                 var range = S.Range(firstcell.Address, lastcell.Address);
                 t = range.CreateTable();
@@ -100,7 +100,7 @@ namespace CsExportXlsx
         {
             // GetThemeFromName throws when the name does not match a built-in theme, for example
             // "TableStyleMedium2".
-            this.GetTable(nWorkSheet).Theme = GetThemeFromName(themeName);
+            this.GetTable(nWorkSheet)?.Theme = GetThemeFromName(themeName);
             return this;
         }
 
@@ -112,7 +112,7 @@ namespace CsExportXlsx
         public string GetThemeName(int nWorkSheet)
         {
             // When the table has no theme, the result is the text "None" instead of null.
-            return this.GetTable(nWorkSheet).Theme?.Name ?? "None";
+            return this.GetTable(nWorkSheet)?.Theme?.Name ?? "None";
         }
 
         /// <summary>
@@ -220,9 +220,9 @@ namespace CsExportXlsx
 
         /// <summary>
         /// The int is cast straight to the enum, so any out-of-range number passes through without
-        /// a check. The default of 2 is whatever member that value has in XLFontUnderlineValues.
+        /// a check. The default of 3 is Single in XLFontUnderlineValues.
         /// </summary>
-        public csExportHelper SetColumnFontUnderline(int nWorkSheet, int nColumn, int lStyle = 2)
+        public csExportHelper SetColumnFontUnderline(int nWorkSheet, int nColumn, int lStyle = 3)
         {
             XLFontUnderlineValues asd = (XLFontUnderlineValues)lStyle;
             this.GetColumn(nWorkSheet, nColumn).Style.Font.SetUnderline(asd);
@@ -343,7 +343,7 @@ namespace CsExportXlsx
             return this;
         }
 
-        public csExportHelper SetRangeFontUnderline(int nWorkSheet, string cRange, int lStyle = 2)
+        public csExportHelper SetRangeFontUnderline(int nWorkSheet, string cRange, int lStyle = 3)
         {
             XLFontUnderlineValues asd = (XLFontUnderlineValues)lStyle;
             this.GetRange(nWorkSheet, cRange).Style.Font.SetUnderline(asd);

@@ -38,6 +38,18 @@ public class DataRulesTests : IDisposable
     }
 
     [Fact]
+    public void TextExportsKeepOneLinePerRow()
+    {
+        var dt = new DataTable("t");
+        dt.Columns.Add("Naziv", typeof(string));
+        dt.Columns.Add("Datum", typeof(DateTime));
+        dt.Rows.Add("Dva" + Environment.NewLine + "reda", DBNull.Value);
+        dt.Rows.Add("Jedan", new DateTime(2024, 3, 1));
+        Assert.Equal(new[] { "Naziv,Datum", "Dva\\r\\nreda,", "Jedan,^2024-03-01T00:00:00" }, dt.GetCsvString(true).ToString().Split(Environment.NewLine));
+        Assert.Equal(new[] { "Naziv\tDatum", "Dva\\r\\nreda\t", "Jedan\t^2024-03-01T00:00:00" }, dt.GetTabDelimitedString(true).ToString().Split(Environment.NewLine));
+    }
+
+    [Fact]
     public void XmlLoadingInfersTypes()
     {
         Assert.Null("".XmlStringToDataSet());

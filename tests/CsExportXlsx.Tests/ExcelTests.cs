@@ -80,6 +80,7 @@ public class ExcelTests : IDisposable
         Assert.Equal(5, back.GetWorkSheetsCount());
         back.DeleteWorksheet(5);
         Assert.False(back.WorkSheetContains("Izdvojeno"));
+        Assert.StartsWith("Extracted_2_", back.ExtractColumnsToNewSheet(2, "[1]").AsWorkSheet().Name);
     }
 
     [Fact]
@@ -120,6 +121,34 @@ public class ExcelTests : IDisposable
         Assert.True(sheet.Cell("A5").IsMerged());
         Assert.Equal(XLBorderStyleValues.Thick, sheet.Cell("A5").Style.Border.TopBorder);
         Assert.Equal("TableStyleMedium2", sheet.Table("T1").Theme.Name);
+    }
+
+    [Fact]
+    public void ThemeFontColourReadsAsHtml()
+    {
+        var helper = new csExportHelper();
+        var ws = helper.AddWorksheetA("Tema");
+        ws.SetString(1, "A", "x");
+        ws.AsWorkSheet().Style.Font.FontColor = XLColor.FromTheme(XLThemeColor.Accent1);
+        Assert.Equal(new[] { "#4F81BD" }, new[] { ws.Cell(1, "A").FontColor, ws.Column(1).FontColor, helper.GetRange(1, "A1:B2").FontColor,
+            ws.Row(1).FontColor, ws.FontColor, ws.AsWorkSheet().Range("A1:B2").RangeBaseProxy(helper).FontColor }.Distinct());
+    }
+
+    [Fact]
+    public void EmptySheetsSaveWithoutATable()
+    {
+        var helper = new csExportHelper();
+        var empty = helper.AddWorksheetA("Prazan");
+        Assert.Equal("None", empty.SetTheme("TableStyleLight9").ShowAutoFilter(true).GetThemeName());
+        Assert.Equal("None", helper.SetTheme(1, "TableStyleLight9").ShowAutoFilter(1, true).GetThemeName(1));
+        empty.SaveAs(PathOf("s.xlsx"), "TableStyleLight9");
+        empty.Column(2).SaveAs(PathOf("c.xlsx"), "TableStyleLight9");
+        helper.GetRange(1, "A1:B2").SaveAs(PathOf("r.xlsx"), "Opseg", "TableStyleLight9");
+        foreach (var name in new[] { "s.xlsx", "c.xlsx", "r.xlsx" })
+        {
+            using var saved = new XLWorkbook(PathOf(name));
+            Assert.Empty(saved.Worksheet(1).Tables);
+        }
     }
 
     [Fact]
@@ -193,11 +222,14 @@ public class ExcelTests : IDisposable
         VfpDataHelper.JsonToDbf(helper.DataTableToJson(Artikli(), false), PathOf("a.dbf"), "");
         helper.AddDbfFile(PathOf("a.dbf"), "IzDbf", "");
 
-        var proxy = helper.CreateDataTableFromMiniSchema("sifra:int32, naziv:string, cena:decimal", "Sema");
+        var proxy = helper.CreateDataTableFromMiniSchema("sifra:int32, naziv:string, cena:decimal, datum:datetime", "Sema");
         int row = proxy.AddRow();
         proxy.AddInt32("sifra", 1, row);
         proxy.AddString("naziv", "Hleb", row);
         proxy.AddDecimal("cena", 60.5m, row);
+        proxy.AddDateTime("datum", new DateTime(2024, 1, 2), row);
+        proxy.AddDateTime("datum", null, row);
+        Assert.Equal(DBNull.Value, proxy.AsDataTable().Rows[row]["datum"]);
         proxy.CreateWorkSheet("IzSeme");
 
         using var back = SaveAndOpen(helper, "in.xlsx");
@@ -239,6 +271,8 @@ public class ExcelTests : IDisposable
         Assert.Equal("Čaj", xml.Tables[0].Rows[0]["Naziv"]);
         Assert.StartsWith("Naziv,Kolicina,Cena,Datum,Aktivan" + Environment.NewLine + "Čaj,3,12.5,", File.ReadAllText(PathOf("s.csv")));
         Assert.StartsWith("Naziv\tKolicina", File.ReadAllText(PathOf("s.txt")));
+        helper.JsonToDataTable(helper.DataTableToJson(Artikli(), false)).SaveAsXml(PathOf("j.xml"));
+        Assert.Equal(2, helper.JsonToDataTable("[]").LoadFromXml(PathOf("j.xml")).GetRowCount());
 
         DataTable table = ItemStyleService.ToDataTable(ws.AsWorkSheet().RangeUsed(), "tabela", false);
         Assert.Equal("12.5", table.Rows[0]["Cena"]);
