@@ -160,6 +160,9 @@ public class EngineTests : IDisposable
         engine.AddReference("System.Data.Common");
         var table = (DataTable)engine.ExecuteScript("new[] { new { Ime = \"Ana\", Godine = 30 } }.ToDataTable()");
         Assert.Equal("Ana", table.Rows[0]["Ime"]);
+        var words = (DataTable)engine.ExecuteScript("new[] { \"Ana\" }.ToDataTable()");
+        Assert.Equal(3, words.Rows[0]["Length"]);
+        Assert.Equal(DBNull.Value, words.Rows[0]["Chars"]);
         Assert.Equal("1;2", engine.ExecuteScript("new[] { 1, 2 }.ToCSV(\";\")"));
         Assert.Equal("1|2", engine.ExecuteScript("new[] { 1, 2 }.ToCSV('|')"));
         Assert.Contains("<td>Ana</td>", (string)engine.ExecuteScript("new[] { new { Ime = \"Ana\" } }.ToHtmlTable(\"\", \"\", \"\", \"\")"));

@@ -59,8 +59,9 @@ public static class EnumerableExtensions
                 catch (Exception)
                 {
                     // When reading or storing a property fails, the whole item is stored in that
-                    // column instead.
-                    dr[pi.Name] = (T)rec;
+                    // column instead, or DBNull where the column's type cannot hold it (an
+                    // indexer such as string's Chars).
+                    dr[pi.Name] = dtReturn.Columns[pi.Name].DataType.IsInstanceOfType(rec) ? rec : DBNull.Value;
                 }
             }
 
