@@ -43,7 +43,7 @@ namespace ZaltaFen.Model
         /// <value>Kućni broj obračunskog mjesta</value>
         [DataMember(Name="KucniBroj", EmitDefaultValue=false)]
         [JsonProperty(PropertyName = "KucniBroj")]
-        public string KucniBroj { get; set; } = "";
+        public string KucniBroj { get; set; }
 
         /// <summary>
         /// Mjesto u kojem se nalazi obračunsko mjesto
@@ -122,8 +122,6 @@ namespace ZaltaFen.Model
             sb.Append("  Id: ").Append(Id).Append("\n");
             sb.Append("  Oznaka: ").Append(Oznaka).Append("\n");
             sb.Append("  Ulica: ").Append(Ulica).Append("\n");
-            // KucniBroj starts as "" rather than null. An empty string is not the default value
-            // for string, so it is still emitted when serializing, unlike the other unset strings.
             sb.Append("  KucniBroj: ").Append(KucniBroj).Append("\n");
             sb.Append("  Mjesto: ").Append(Mjesto).Append("\n");
             sb.Append("  PostanskiBroj: ").Append(PostanskiBroj).Append("\n");
