@@ -19,8 +19,8 @@ namespace SendMailApi.MailUtility
         {
             // Collects the attachment streams so they can be disposed together at the end.
             List<Stream> streamsList = new();
-            MailMessage mail = new();
-            SmtpClient smtpClientService = new(pEmailDTO.smtpClient);
+            using MailMessage mail = new();
+            using SmtpClient smtpClientService = new(pEmailDTO.smtpClient);
 
             mail.From = new MailAddress(pEmailDTO.senderEmail);
 
@@ -38,9 +38,8 @@ namespace SendMailApi.MailUtility
             // Optionally append an email signature if provided
             if (!string.IsNullOrEmpty(pEmailDTO.signature))
             {
-                // The signature is joined with plain newlines even when the body is HTML, where
-                // they do not render as a line break.
-                mail.Body += "\n\n";
+                // An HTML body needs <br> tags; plain newlines do not render there.
+                mail.Body += pEmailDTO.isBodyHTML ? "<br><br>" : "\n\n";
                 mail.Body += pEmailDTO.signature;
             }
 
@@ -88,8 +87,9 @@ namespace SendMailApi.MailUtility
                 }
             }
 
-            // Disposal runs only after every send has returned; if a send throws, nothing here is
-            // disposed.
+            // Disposal runs here after every send has returned; if a send throws, the using
+            // declarations still dispose the message, its attachments with their streams, and the
+            // client.
             DisposeObjects(streamsList, mail);
         }
 
