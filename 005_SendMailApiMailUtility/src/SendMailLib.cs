@@ -50,25 +50,25 @@ namespace SendMailApi.MailUtility
 
             if (pEmailDTO.BCC != null && pEmailDTO.BCC.Count > 0)
             {
-                foreach (var doc in pEmailDTO.BCC)
+                foreach (var address in pEmailDTO.BCC)
                 {
-                    mail.Bcc.Add(doc);
+                    mail.Bcc.Add(address);
                 }
             }
 
             if (pEmailDTO.replyTo != null && pEmailDTO.replyTo.Count > 0)
             {
-                foreach (var doc in pEmailDTO.replyTo)
+                foreach (var address in pEmailDTO.replyTo)
                 {
-                    mail.ReplyToList.Add(doc);
+                    mail.ReplyToList.Add(address);
                 }
             }
 
             if (pEmailDTO.sendAsCC)
             {
-                foreach (string doc in pEmailDTO.receptionsList)
+                foreach (string address in pEmailDTO.receptionsList)
                 {
-                    mail.To.Add(doc);
+                    mail.To.Add(address);
                 }
                 // All recipients share one message and one send; despite the flag's name, they go
                 // in To, not CC.
@@ -76,13 +76,13 @@ namespace SendMailApi.MailUtility
             }
             else
             {
-                foreach (string doc in pEmailDTO.receptionsList)
+                foreach (string address in pEmailDTO.receptionsList)
                 {
                     // Each recipient gets a separate send of the same message object, so To is
                     // cleared first; without it the addresses would build up and later recipients
                     // would see earlier ones. Bcc and reply-to entries stay on every copy.
                     mail.To.Clear();
-                    mail.To.Add(doc);
+                    mail.To.Add(address);
                     smtpClientService.Send(mail);
                 }
             }
@@ -156,7 +156,6 @@ namespace SendMailApi.MailUtility
             // Repeats the caller's type check, so the method can be called with any attachment.
             if (attachment.Type == AttachmentType.PDF)
             {
-                ContentType contentType = new ContentType("application/pdf");
                 // Data must be base64 text; anything else makes FromBase64String throw before any
                 // mail is sent, and the streams already created are not disposed.
                 byte[] bytesContent = Convert.FromBase64String(attachment.Data);
