@@ -36,7 +36,7 @@ namespace VfpLibrary.Utils
             // The set is keyed on FullName, so a file matching several requested letters (for
             // example archive and hidden with "AH") is stored once; later Add calls for the same
             // file return false and keep the first entry.
-            var adirArray = new HashSet<Adirniz>() { };
+            var adirArray = new HashSet<Adirniz>();
             cAttribute = cAttribute.ToUpper();
 
             var items = dir.GetFileSystemInfos(pattern);
@@ -142,13 +142,11 @@ namespace VfpLibrary.Utils
                 {
                     // Last() relies on the set's enumeration order putting the entry just added at
                     // the end, and on the duplicate adds above not changing it.
-                    var tmp = adirArray.Last();
-                    tmp.FileAttribute = fl;
+                    adirArray.Last().FileAttribute = fl;
                 }
             }
 
-            var _adirArray = adirArray.ToArray();
-            return _adirArray;
+            return adirArray.ToArray();
         }
     }
 

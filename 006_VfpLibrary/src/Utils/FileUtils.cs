@@ -57,21 +57,18 @@ namespace VfpLibrary.Utils
         //=============================================================================================
         public static String ForceExt(string cFileName, string cExtension)
         {
-            int nCntr, lastDot;
-            int cFileNameLen;
+            int nameStart, lastDot;
 
             cFileName = cFileName.Trim();
 
-            cFileNameLen = cFileName.Length;
             // Position is one past the dot, so 0 means no dot anywhere.
             lastDot = cFileName.LastIndexOf('.') + 1;
             if (lastDot < 1) return cFileName + "." + cExtension;
 
-            nCntr = cFileName.LastIndexOf('\\');
-            nCntr = nCntr + 1;
+            nameStart = cFileName.LastIndexOf('\\') + 1;
             // A dot only counts as an extension when it comes after the last backslash;
             // "C:\a.b\file" gives "C:\a.b\file.txt", while "C:\a\file.old" gives "C:\a\file.txt".
-            if (lastDot > nCntr)
+            if (lastDot > nameStart)
             {
                 return (cFileName.Substring(0, (lastDot - 1)) + "." + cExtension);
             }
@@ -372,8 +369,7 @@ namespace VfpLibrary.Utils
         {
             if(isUtf8)
             {
-                var bytes = Encoding.UTF8.GetBytes(cPath);
-                cPath = Encoding.UTF8.GetString(bytes);
+                cPath = Encoding.UTF8.GetString(Encoding.UTF8.GetBytes(cPath));
             }   
              // CreateDirectory also builds missing parent folders.
              if (!Directory(cPath))
