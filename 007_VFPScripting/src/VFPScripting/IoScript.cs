@@ -9,12 +9,9 @@ namespace VFPScripting
         {
             if (File.Exists(filePath))
             {
-                byte[] b = File.ReadAllBytes(filePath);
                 // Loading from a byte array leaves the file unlocked, so it can be overwritten by
                 // a later compile.
-                Assembly loadedAssembly = Assembly.Load(b);
-
-                return loadedAssembly;
+                return Assembly.Load(File.ReadAllBytes(filePath));
             }
             else
             {
@@ -26,10 +23,8 @@ namespace VFPScripting
         /// The stream must already be at position 0, because Length bytes are read from the current
         /// position. An existing file is replaced, and the stream is closed afterwards.
         /// </summary>
-        public static void CopyStreamToFile(MemoryStream ms, string assemblyName)
+        public static void CopyStreamToFile(MemoryStream ms, string fileName)
         {
-            var fileName = assemblyName;
-
             using (FileStream outputFileStream = new FileStream(fileName, FileMode.Create, FileAccess.Write))
             {
                 var buffer = new byte[ms.Length];

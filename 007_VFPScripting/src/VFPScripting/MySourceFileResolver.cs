@@ -38,8 +38,7 @@ namespace VFPScripting
             // original encoding.
             ScriptFile vfpFile = new ScriptFile(resolvedPath);
             vfpFile.LoadScript();
-            string script = vfpFile.Script;
-            return new MemoryStream(Encoding.UTF8.GetBytes(script));
+            return new MemoryStream(Encoding.UTF8.GetBytes(vfpFile.Script));
         }
     }
 }

@@ -141,14 +141,9 @@ namespace VFPScripting
 
 
         public void LoadTrustedReferences() {
-            HashSet<string> allReferences = new HashSet<string>();
-
             // The runtime sets this to the full paths of its platform assemblies, separated by
             // Path.PathSeparator.
             IEnumerable<PortableExecutableReference> references = ((string)AppContext.GetData("TRUSTED_PLATFORM_ASSEMBLIES")).Split(Path.PathSeparator).Select(path => MetadataReference.CreateFromFile(path));
-
-            List<PortableExecutableReference> allRefs = allReferences.Select(p => MetadataReference.CreateFromFile(p)).ToList();
-
             _scriptOptions = _scriptOptions.AddReferences(references);
         }
     }

@@ -24,18 +24,18 @@ namespace VFPScripting
         public bool UseReferencedAssemblies { get; set; } = false;
         public string SourceFolder { get; set; } = "";
 
-        EnviromentClass enviroment = EnviromentClass.GetInstance();
+        EnviromentClass environment = EnviromentClass.GetInstance();
 
         /// <summary>
         /// These go into the singleton's shared set, so repeated construction adds no duplicates.
         /// </summary>
         public VFPCompiling()
         {
-            enviroment._references.Add(typeof(object).Assembly.Location);
-            enviroment._references.Add(typeof(Hashtable).Assembly.Location);
-            enviroment._references.Add(typeof(Enumerable).Assembly.Location);
-            enviroment._references.Add(typeof(RoslynCompilationException).Assembly.Location);
-            enviroment._references.Add(typeof(DynamicObject).Assembly.Location);
+            environment._references.Add(typeof(object).Assembly.Location);
+            environment._references.Add(typeof(Hashtable).Assembly.Location);
+            environment._references.Add(typeof(Enumerable).Assembly.Location);
+            environment._references.Add(typeof(RoslynCompilationException).Assembly.Location);
+            environment._references.Add(typeof(DynamicObject).Assembly.Location);
 
         }  // ctor
 
@@ -44,11 +44,9 @@ namespace VFPScripting
         /// </summary>
         public static Assembly GetCompiledAssembly()
         {
-            Assembly asm = null;
             try
             {
-                asm = Assembly.Load(asmArray);
-                return asm;
+                return Assembly.Load(asmArray);
             }
             catch (Exception)
             {
@@ -58,8 +56,7 @@ namespace VFPScripting
 
         public Assembly GetAssemblyFromFile(string cFile)
         {
-            Assembly asm = Assembly.LoadFrom(cFile);
-            return asm;
+            return Assembly.LoadFrom(cFile);
         }
 
         /// <summary>
@@ -71,13 +68,12 @@ namespace VFPScripting
             if (UseReferencedAssemblies)
             {
                 List<AssemblyName> names = Assembly.GetEntryAssembly().GetReferencedAssemblies().ToList();
-                names.ForEach(a => enviroment._references.Add(Assembly.Load(a).Location));
+                names.ForEach(a => environment._references.Add(Assembly.Load(a).Location));
             }
 
-            enviroment._references.Add(Assembly.GetExecutingAssembly().Location);
+            environment._references.Add(Assembly.GetExecutingAssembly().Location);
 
-            List<PortableExecutableReference> allRef = enviroment._references.Where(x => !string.IsNullOrEmpty(x)).Select(p => MetadataReference.CreateFromFile(p)).ToList();
-            return  allRef;
+            return environment._references.Where(x => !string.IsNullOrEmpty(x)).Select(p => MetadataReference.CreateFromFile(p)).ToList();
         }
 
         /// <summary>
@@ -87,12 +83,12 @@ namespace VFPScripting
         {
             asmArray = null;
 
-            // This must run before GetDefaultComplilerOptions, which reads SourceFolder. An empty
+            // This must run before GetDefaultCompilerOptions, which reads SourceFolder. An empty
             // filePath gives null, so no source resolver is set.
             this.SourceFolder = Path.GetDirectoryName(filePath);
             // An empty name becomes "_" followed by a 36-character GUID.
             ChkAssemblyName(ref assemblyName);
-            _options = GetDefaultComplilerOptions(); 
+            _options = GetDefaultCompilerOptions(); 
             IEnumerable<MetadataReference> allReferences = GetAllReferences();
 
             CSharpCompilation compilation;
@@ -128,9 +124,7 @@ namespace VFPScripting
         {
             using (MemoryStream ms = new MemoryStream())
             {
-                EmitResult compileResult = null;
-
-                compileResult = compilation.Emit(ms);
+                EmitResult compileResult = compilation.Emit(ms);
 
                 if (compileResult.Success)
                 {
@@ -156,7 +150,7 @@ namespace VFPScripting
             if (string.IsNullOrEmpty(assemblyName)) { assemblyName = "_" + Guid.NewGuid().ToString("D"); }
         }
 
-        private CSharpCompilationOptions GetDefaultComplilerOptions()
+        private CSharpCompilationOptions GetDefaultCompilerOptions()
         {
             Microsoft.CodeAnalysis.SourceFileResolver sourceFileResolver = null;
             if (!string.IsNullOrEmpty(SourceFolder))

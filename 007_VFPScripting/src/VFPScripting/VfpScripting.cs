@@ -45,25 +45,21 @@ public class VfpScripting
 
     public dynamic GetScriptVar(string scVar)
     {
-        ScriptVariable variable = scriptState.GetVariable(scVar);
-
         // Returns the ScriptVariable wrapper itself, not its value; use GetScriptVarValue for the
         // value.
-        return variable;
+        return scriptState.GetVariable(scVar);
     }
 
     public dynamic GetScriptVarValue(string scVar)
     {
-        ScriptVariable variable = scriptState.GetVariable(scVar);
-
-        return variable.Value;
+        return scriptState.GetVariable(scVar).Value;
     }
 
     private Script<dynamic> CreateScript(string code)
     {
-        ScriptOptions _options = options.GetOptions();
+        ScriptOptions scriptOptions = options.GetOptions();
         var type = _scriptGlobal?.GetType();
-        var script = CSharpScript.Create(code, _options, type);
+        var script = CSharpScript.Create(code, scriptOptions, type);
         // Compiling here makes syntax errors surface as a CompilationErrorException before any
         // code runs.
         script.Compile();
@@ -90,19 +86,17 @@ public class VfpScripting
     {
         // Task.Run moves the await onto the thread pool, so blocking on GetResult does not
         // deadlock a caller with a synchronization context.
-        var res = Task
+        return Task
                         .Run(async () => await ExecuteScriptAsync(code))
                         .ConfigureAwait(true)
                         .GetAwaiter()
                         .GetResult();
-
-        return res;
     }
 
     public async Task<dynamic?> ContinueScriptAsync(string code)
     {
         // The new state replaces the old one, so each continuation builds on all earlier runs.
-        scriptState = await (Task<ScriptState<Object>>)scriptState.ContinueWithAsync(code, options.GetOptions());
+        scriptState = await scriptState.ContinueWithAsync(code, options.GetOptions());
 
         return scriptState?.ReturnValue;
     }
@@ -117,12 +111,10 @@ public class VfpScripting
     /// <returns></returns>
     public dynamic? ContinueScript(string code)
     {
-        var res = Task
+        return Task
                         .Run(async () => await ContinueScriptAsync(code))
                         .ConfigureAwait(true)
                         .GetAwaiter()
                         .GetResult();
-
-        return res;
     }
 }

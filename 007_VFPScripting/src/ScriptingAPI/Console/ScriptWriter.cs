@@ -44,13 +44,11 @@ namespace ScriptingAPI.Console
         public override void Write(string format, params object[] arg) => _consoleHandler.Write(string.Format(format, arg));
         public override void Write(string format, object arg0, object arg1, object arg2)
         {
-            var str = string.Format(format, arg0, arg1, arg2);
-            _consoleHandler.Write(str);
+            _consoleHandler.Write(string.Format(format, arg0, arg1, arg2));
         }
         public override void Write(string format, object arg0, object arg1)
         {
-            var str = string.Format(format, arg0, arg1);
-            _consoleHandler.Write(str);
+            _consoleHandler.Write(string.Format(format, arg0, arg1));
         }
         public override void Write(string value)
         {
@@ -65,8 +63,7 @@ namespace ScriptingAPI.Console
         public override void Write(float value) => _consoleHandler.Write(value.ToString(CultureInfo.CurrentCulture));
         public override void Write(string format, object arg0)
         {
-            var str = string.Format(format, arg0);
-            _consoleHandler.Write(str);
+            _consoleHandler.Write(string.Format(format, arg0));
         }
         public override void Write(object value)
         {
@@ -105,13 +102,11 @@ namespace ScriptingAPI.Console
         public override void WriteLine(string format, params object[] arg) => _consoleHandler.WriteLine(string.Format(format, arg));
         public override void WriteLine(string format, object arg0, object arg1, object arg2)
         {
-            var str = string.Format(format, arg0, arg1, arg2);
-            _consoleHandler.WriteLine(str);
+            _consoleHandler.WriteLine(string.Format(format, arg0, arg1, arg2));
         }
         public override void WriteLine(string format, object arg0, object arg1)
         {
-            var str = string.Format(format, arg0, arg1);
-            _consoleHandler.WriteLine(str);
+            _consoleHandler.WriteLine(string.Format(format, arg0, arg1));
         }
         public override void WriteLine(string value)
         {
@@ -121,8 +116,7 @@ namespace ScriptingAPI.Console
         public override void WriteLine(float value) => _consoleHandler.WriteLine(value.ToString(CultureInfo.CurrentCulture));
         public override void WriteLine(string format, object arg0)
         {
-            var str = string.Format(format, arg0);
-            _consoleHandler.WriteLine(str);
+            _consoleHandler.WriteLine(string.Format(format, arg0));
         }
         public override void WriteLine(object value)
         {
@@ -139,9 +133,7 @@ namespace ScriptingAPI.Console
         }
         public override void WriteLine(char[] buffer, int index, int count)
         {
-            var charList = buffer.Skip(index).Take(count);
-            var writeString = string.Join("", charList);
-            _consoleHandler.WriteLine(writeString);
+            _consoleHandler.WriteLine(string.Join("", buffer.Skip(index).Take(count)));
         }
 
         /// <summary>

@@ -30,7 +30,7 @@ public static class EnumerableExtensions
             {
                 // Columns come from the first item's runtime type, so later items of another
                 // derived type may lack or add properties.
-                oProps = ((Type)rec.GetType()).GetProperties();
+                oProps = rec.GetType().GetProperties();
 
                 foreach (PropertyInfo? pi in oProps)
                 {
@@ -158,14 +158,14 @@ public static class EnumerableExtensions
     /// </summary>
     /// <typeparam name="T">.</typeparam>
     /// <param name="list">Collection of T.</param>
-    /// <param name="tableSyle">HTML table stylesheet name.</param>
+    /// <param name="tableStyle">HTML table stylesheet name.</param>
     /// <param name="headerStyle">HTML header stylesheet name.</param>
     /// <param name="rowStyle">HTML row style name.</param>
     /// <param name="alternateRowStyle">HTML alternate row style name.</param>
     /// <returns>A string with HTML code.</returns>
     public static string ToHtmlTable<T>(
         this IEnumerable<T> list,
-        string tableSyle,
+        string tableStyle,
         string headerStyle,
         string rowStyle,
         string alternateRowStyle)
@@ -173,13 +173,13 @@ public static class EnumerableExtensions
         StringBuilder theString = new ();
 
         // Append TABLE.
-        if (string.IsNullOrEmpty(tableSyle))
+        if (string.IsNullOrEmpty(tableStyle))
         {
             theString.Append("<table id=\"" + typeof(T).Name + "Table\">");
         }
         else
         {
-            theString.Append("<table id=\"" + typeof(T).Name + "Table\" class=\"" + tableSyle + "\">");
+            theString.Append("<table id=\"" + typeof(T).Name + "Table\" class=\"" + tableStyle + "\">");
         }
 
         // Append Header.

@@ -22,8 +22,7 @@ public static class StringExtensions
         try
         {
             // Any load failure is swallowed and the input string is returned as is.
-            Assembly ass = Assembly.Load(str);
-            aname = ass.Location;
+            aname = Assembly.Load(str).Location;
         }
         catch (Exception)
         {
@@ -45,11 +44,9 @@ public static class StringExtensions
         // words.
         var parts = _SplitStringNoEmpty(str, delimiter);
 
-        var vfpParts = parts.Length;
-
         // Index is zero-based, so index 0 is the first word; an index past the end gives an empty
         // string.
-        if (index > vfpParts - 1)
+        if (index > parts.Length - 1)
         {
             return string.Empty;
         }
@@ -68,9 +65,7 @@ public static class StringExtensions
     {
         var parts = _SplitStringNoEmpty(str, delimiters);
 
-        var vfpParts = parts.Length;
-
-        if (index > vfpParts - 1)
+        if (index > parts.Length - 1)
         {
             return string.Empty;
         }

@@ -130,11 +130,11 @@ public class ScriptFile
 
             if (root.HasElements)
             {
-                IEnumerable<string>? namesSpacesSet = GetXmlSet(root.Elements(), "Namespace");
+                IEnumerable<string>? nameSpacesSet = GetXmlSet(root.Elements(), "Namespace");
                 _nameSpacesSet.Clear();
 
-                if (namesSpacesSet != null)
-                    _nameSpacesSet.UnionWith(namesSpacesSet.ToList());
+                if (nameSpacesSet != null)
+                    _nameSpacesSet.UnionWith(nameSpacesSet.ToList());
 
                 IEnumerable<string>? referencesSet = GetXmlSet(root.Elements(), "Reference");
                 _referencesSet.Clear();
@@ -161,10 +161,9 @@ public class ScriptFile
     private IEnumerable<string> GetXmlSet(IEnumerable<XElement> elements, string setName, bool trimLines = false)
     {
         // Deferred query; callers materialize it with ToList before the sets are filled.
-        IEnumerable<string> legalSets = from t in elements
-                                             where t.Name == setName
-                                             select t.Value;
-        return legalSets;
+        return from t in elements
+               where t.Name == setName
+               select t.Value;
     }
 
     /// <summary>
@@ -176,8 +175,6 @@ public class ScriptFile
         // a lone brace, is dropped from the XML. With no header the join of one null yields "",
         // which GetXmlElements skips.
         IEnumerable<string?> lines = _lines.Count(p => p.StartsWith("<Query")) > 0 ? _lines.Except(_scriptSet) : new string?[] { null };
-        var xmlParameters = string.Join(Environment.NewLine, lines);
-
-        return xmlParameters;
+        return string.Join(Environment.NewLine, lines);
     }
 }

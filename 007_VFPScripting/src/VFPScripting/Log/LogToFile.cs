@@ -6,7 +6,7 @@ namespace VFPScripting.Log;
 public static class LogToFile
 {
     /// <summary>
-    /// Gets or sets filename where exampleds for issues found would be logged to.
+    /// Gets or sets filename where examples for issues found would be logged to.
     /// </summary>
     public static string FileName { get; set; } = "greska.txt";
 
@@ -18,7 +18,7 @@ public static class LogToFile
     {
         using StreamWriter writer = new (FileName, true);
         // Day-first timestamp, for example 05.03.2024 14:07:09, followed by ": " and the message.
-        string line = DateTime.Now.ToString("dd.MM.yyyy HH:mm:ss");
-        writer.WriteLine(string.Format("{0}: {1}", line, message));
+        string timestamp = DateTime.Now.ToString("dd.MM.yyyy HH:mm:ss");
+        writer.WriteLine(string.Format("{0}: {1}", timestamp, message));
     }
 }
