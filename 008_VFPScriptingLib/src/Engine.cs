@@ -31,7 +31,7 @@ namespace VFPScriptingLib
         public string cErrorMsg { get; set; } = "";
 
         private StringBuilder sb = new StringBuilder();
-        private EnviromentClass enviroment = EnviromentClass.GetInstance();
+        private EnviromentClass environment = EnviromentClass.GetInstance();
 
         public bool UseLog { get; set; } = false;
         public bool RaiseExceptions { get; set; } = false;
@@ -50,26 +50,26 @@ namespace VFPScriptingLib
 
             // These names are only stored in the environment. They reach the script options at
             // each ExecuteScript or ContinueScript.
-            enviroment._references.Add("System.Linq".FixUpAssembly());
-            enviroment._references.Add("System.Runtime".FixUpAssembly());
-            enviroment._references.Add("System.Diagnostics.Debug".FixUpAssembly());
-            enviroment._references.Add("System.Threading.Tasks".FixUpAssembly());
-            enviroment._references.Add("System.Collections.Immutable".FixUpAssembly());
-            enviroment._references.Add("System.Linq.Expressions".FixUpAssembly());
-            enviroment._references.Add("System.Collections".FixUpAssembly());
-            enviroment._references.Add("System.Xml.ReaderWriter".FixUpAssembly());
-            enviroment._references.Add("System.Xml.XDocument".FixUpAssembly());
-            enviroment._references.Add("System.Runtime.Extensions".FixUpAssembly());
-            enviroment._references.Add("System.IO.FileSystem".FixUpAssembly());
-            enviroment._references.Add("System.Private.CoreLib".FixUpAssembly());
-            enviroment._references.Add(typeof(VfpScripting).Assembly.Location);
-            enviroment._references.Add(typeof(object).Assembly.Location);
+            environment._references.Add("System.Linq".FixUpAssembly());
+            environment._references.Add("System.Runtime".FixUpAssembly());
+            environment._references.Add("System.Diagnostics.Debug".FixUpAssembly());
+            environment._references.Add("System.Threading.Tasks".FixUpAssembly());
+            environment._references.Add("System.Collections.Immutable".FixUpAssembly());
+            environment._references.Add("System.Linq.Expressions".FixUpAssembly());
+            environment._references.Add("System.Collections".FixUpAssembly());
+            environment._references.Add("System.Xml.ReaderWriter".FixUpAssembly());
+            environment._references.Add("System.Xml.XDocument".FixUpAssembly());
+            environment._references.Add("System.Runtime.Extensions".FixUpAssembly());
+            environment._references.Add("System.IO.FileSystem".FixUpAssembly());
+            environment._references.Add("System.Private.CoreLib".FixUpAssembly());
+            environment._references.Add(typeof(VfpScripting).Assembly.Location);
+            environment._references.Add(typeof(object).Assembly.Location);
             // The executing assembly goes straight into the options, unlike the entries above.
             options.AddAssemblyReference(Assembly.GetExecutingAssembly());
 
-            enviroment._imports.Add("VFPScriptingLib.Extensions");
-            enviroment._imports.Add("VFPScripting.Extensions");
-            enviroment._imports.Add("System.Collections.Generic");
+            environment._imports.Add("VFPScriptingLib.Extensions");
+            environment._imports.Add("VFPScripting.Extensions");
+            environment._imports.Add("System.Collections.Generic");
 
             // Omogućava da me metoda Dump nađe bez ikakvog using-a
             Extensions.LokalneExtenzije.sGlobalBuilder = this.sb;
@@ -99,12 +99,12 @@ namespace VFPScriptingLib
                 Options options = script.GetOptions();
                 // The options are refilled from the environment on every run, so imports and
                 // references added since the last run take effect here.
-                options.AddManyReferences(string.Join(";", enviroment._references));
-                foreach (Assembly a in enviroment._assemblies)
+                options.AddManyReferences(string.Join(";", environment._references));
+                foreach (Assembly a in environment._assemblies)
                 {
                     options.AddAssemblyReference(a);
                 }
-                options.AddManyImports(string.Join(";", enviroment._imports));
+                options.AddManyImports(string.Join(";", environment._imports));
 
                 // Execute script
                 result = script.ExecuteScript(code);
@@ -168,10 +168,10 @@ namespace VFPScriptingLib
                 sb.Clear();
 
                 Options options = script.GetOptions();
-                options.AddManyImports(string.Join(";", enviroment._imports));
+                options.AddManyImports(string.Join(";", environment._imports));
                 // Moram da opet dodam opciju u references za system Assemblies koji
                 // sam uključio u ExecuteScript metodi
-                options.AddManyReferences(string.Join(";", enviroment._references));
+                options.AddManyReferences(string.Join(";", environment._references));
 
                 // Execute script
                 object result = script.ContinueScript(code);
@@ -196,7 +196,7 @@ namespace VFPScriptingLib
         {
             if (string.IsNullOrEmpty(import))
                 return;
-            enviroment._imports.Add(import);
+            environment._imports.Add(import);
         }
 
         public void AddManyImports(string imports)
@@ -206,14 +206,14 @@ namespace VFPScriptingLib
             // Empty parts are dropped. For example, "A;;B;A" adds A and B.
             string[] impSet = imports.Split(';').Distinct().ToArray();
             impSet = impSet.Where(x => !string.IsNullOrEmpty(x)).ToArray();
-            enviroment._imports.UnionWith(impSet);
+            environment._imports.UnionWith(impSet);
         }
 
         public void AddReference(string reference)
         {
             if (string.IsNullOrEmpty(reference))
                 return;
-            enviroment._references.Add(reference.FixUpAssembly());
+            environment._references.Add(reference.FixUpAssembly());
         }
 
         public void LoadAssembly(string reference)
@@ -223,7 +223,7 @@ namespace VFPScriptingLib
 
         public void AddAssemblyReference(Assembly reference)
         {
-            enviroment._assemblies.Add(reference);
+            environment._assemblies.Add(reference);
         }
 
         public void AddManyReferences(string references)
@@ -232,9 +232,8 @@ namespace VFPScriptingLib
                 return;
             string[] refSet = references.Split(';').Distinct().ToArray();
             // Each name passes through FixUpAssembly before empty results are filtered out.
-            var refset2 = refSet.Select(x => x.FixUpAssembly());
-            refSet = refset2.Where(x => !string.IsNullOrEmpty(x)).ToArray();
-            enviroment._references.UnionWith(refSet);
+            refSet = refSet.Select(x => x.FixUpAssembly()).Where(x => !string.IsNullOrEmpty(x)).ToArray();
+            environment._references.UnionWith(refSet);
         }
 
         /// <summary>
@@ -246,24 +245,21 @@ namespace VFPScriptingLib
             cErrorMsg = "";
             ScriptFile sf = new ScriptFile(filename);
             sf.LoadScript();
-            string qk = sf.QueryKind;
-            string s = sf.Script;
-            enviroment._imports.UnionWith(sf.GetNameSpacesSet());
-            enviroment._references.UnionWith(sf.GetReferencesSet().Select(x => x.FixUpAssembly()));
-            ExecuteScript(s);
+            environment._imports.UnionWith(sf.GetNameSpacesSet());
+            environment._references.UnionWith(sf.GetReferencesSet().Select(x => x.FixUpAssembly()));
+            ExecuteScript(sf.Script);
         }
 
         public bool Compile(string code, string assemblyName = "", string? filePath = "")
         {
             cErrorMsg = "";
             VFPCompiling compiler = new VFPCompiling();
-            Assembly? compiledAssembly;
 
             try
             {
                 // Task.Run moves the async compile off the caller's context, so blocking on the
                 // result does not wait on that same context.
-                compiledAssembly = Task.Run(async () => await compiler.CompileAsync(code, assemblyName, filePath, false)).ConfigureAwait(true).GetAwaiter().GetResult();
+                Task.Run(async () => await compiler.CompileAsync(code, assemblyName, filePath, false)).ConfigureAwait(true).GetAwaiter().GetResult();
                 return true;
             }
             catch (RoslynCompilationException rce)
@@ -300,7 +296,7 @@ namespace VFPScriptingLib
         public Assembly? GetCompiledAssembly()
         {
             // Returns what VFPCompiling holds statically, not something kept by this engine.
-            return VFPCompiling.GetCompiledAssembly() == null ? null : VFPCompiling.GetCompiledAssembly();
+            return VFPCompiling.GetCompiledAssembly();
         }
     }
 }

@@ -47,14 +47,12 @@ namespace VFPScriptingLib.Extensions
 
         public static void Dump(this object host, string title = "")
         {
-            string s = GetDumpString(host, title);
-            sGlobalBuilder.Append(s);
+            sGlobalBuilder.Append(GetDumpString(host, title));
         }
 
         public static void Dump(this StringBuilder sBuilder, dynamic host, string title)
         {
-            string s = GetDumpString(host, title);
-            sBuilder.Append(s);
+            sBuilder.Append(GetDumpString(host, title));
         }
 
     }
