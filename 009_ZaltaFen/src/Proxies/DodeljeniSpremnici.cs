@@ -31,21 +31,16 @@ namespace ZaltaFen.Proxies
 
         public static DodeljeniSpremnici InstanceFromJsonText(string jsonText)
         {
-            List<DodijeljeniSpremnik> _instance;
             // Newtonsoft returns null for the text "null", and the wrapper is still built around
             // it, so any later member call throws.
-            _instance = JsonConvert.DeserializeObject<List<DodijeljeniSpremnik>>(jsonText);
-            var _result = new DodeljeniSpremnici(_instance);
-            return _result;
+            return new DodeljeniSpremnici(JsonConvert.DeserializeObject<List<DodijeljeniSpremnik>>(jsonText));
         }
 
         public static DodeljeniSpremnici GetListFromJsonFile(string jsonFile)
         {
             // Reads the whole file into memory; missing files and IO errors propagate unchanged to
             // the caller.
-            string _jsonString = File.ReadAllText(jsonFile);
-            DodeljeniSpremnici _result = InstanceFromJsonText(_jsonString);
-            return _result;
+            return InstanceFromJsonText(File.ReadAllText(jsonFile));
         }
 
         private List<DodijeljeniSpremnik> Getlist()

@@ -30,20 +30,15 @@ namespace ZaltaFen.Proxies
 
         public static Korisnici InstanceFromJsonText(string jsonText)
         {
-            List<Korisnik> _instance;
             // A null result (from the text "null") is wrapped as is, and Count or indexing then
             // throws.
-            _instance = JsonConvert.DeserializeObject<List<Korisnik>>(jsonText);
-            var _result = new Korisnici(_instance );
-            return _result;
+            return new Korisnici(JsonConvert.DeserializeObject<List<Korisnik>>(jsonText));
         }
 
         public static Korisnici GetListFromJsonFile(string jsonFile)
         {
             // File read errors are not caught here.
-            string _jsonString = File.ReadAllText(jsonFile);
-            Korisnici _result = InstanceFromJsonText(_jsonString);
-            return _result;
+            return InstanceFromJsonText(File.ReadAllText(jsonFile));
         }
 
         private List<Korisnik> Getlist()
@@ -116,8 +111,7 @@ namespace ZaltaFen.Proxies
         /// </summary>
         public ObracunskaMesta GetObracunskaMesta(int index)
         {
-           var _result = new ObracunskaMesta(this[index].ObracunskaMjesta);
-           return _result; 
+           return new ObracunskaMesta(this[index].ObracunskaMjesta);
         }
     }
 }

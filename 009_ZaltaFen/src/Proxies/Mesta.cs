@@ -30,21 +30,16 @@ namespace ZaltaFen.Proxies
 
         public static Mesta InstanceFromJsonText(string jsonText)
         {
-            List<MjestoDto> _instance;
             // A null deserialization result is not checked, so the wrapper can hold null and throw
             // on first use.
-            _instance = JsonConvert.DeserializeObject<List<MjestoDto>>(jsonText);
-            var _result = new Mesta(_instance );
-            return _result;
+            return new Mesta(JsonConvert.DeserializeObject<List<MjestoDto>>(jsonText));
         }
 
         public static Mesta GetListFromJsonFile(string jsonFile)
         {
             // The whole file is read as text; the deserializer's JSON errors and file errors both
             // reach the caller.
-            string _jsonString = File.ReadAllText(jsonFile);
-            Mesta _result = InstanceFromJsonText(_jsonString);
-            return _result;
+            return InstanceFromJsonText(File.ReadAllText(jsonFile));
         }
 
         private List<MjestoDto> Getlist()

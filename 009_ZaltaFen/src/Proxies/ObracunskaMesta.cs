@@ -32,19 +32,14 @@ namespace ZaltaFen.Proxies
 
         public static ObracunskaMesta InstanceFromJsonText(string jsonText)
         {
-            List<ObracunskoMjesto> _instance;
             // Input that deserializes to null is wrapped unchecked, and later calls then throw.
-            _instance = JsonConvert.DeserializeObject<List<ObracunskoMjesto>>(jsonText);
-            var _result = new ObracunskaMesta(_instance );
-            return _result;
+            return new ObracunskaMesta(JsonConvert.DeserializeObject<List<ObracunskoMjesto>>(jsonText));
         }
 
         public static ObracunskaMesta GetListFromJsonFile(string jsonFile)
         {
             // File errors propagate; no fallback is given.
-            string _jsonString = File.ReadAllText(jsonFile);
-            ObracunskaMesta _result = InstanceFromJsonText(_jsonString);
-            return _result;
+            return InstanceFromJsonText(File.ReadAllText(jsonFile));
         }
 
         private List<ObracunskoMjesto> Getlist()

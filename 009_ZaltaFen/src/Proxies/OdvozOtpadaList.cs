@@ -38,17 +38,14 @@ namespace ZaltaFen.Proxies
                 return null;
             }
 
-            var _result = new OdvozOtpadaList(_instance);
-            return _result;
+            return new OdvozOtpadaList(_instance);
         }
 
         public static OdvozOtpadaList GetListFromJsonFile(string jsonFile)
         {
             // The null return from InstanceFromJsonText passes straight through to the caller of
             // this method.
-            string _jsonString = File.ReadAllText(jsonFile);
-            OdvozOtpadaList _result = InstanceFromJsonText(_jsonString);
-            return _result;
+            return InstanceFromJsonText(File.ReadAllText(jsonFile));
         }
 
         private List<OdvozOtpada> Getlist()
