@@ -35,8 +35,7 @@ namespace CsExportXlsx
         /// </summary>
         public static ColumnProxy GetInstance(csExportHelper _helper, IXLWorksheet worksheet, int nColumn)
         {
-            var oInstance = new ColumnProxy(_helper, worksheet.Column(nColumn));
-            return oInstance;
+            return new ColumnProxy(_helper, worksheet.Column(nColumn));
         }
 
         public IXLColumn ProxyObject
@@ -284,8 +283,7 @@ namespace CsExportXlsx
         public CellProxy Cell(int row)
         {
             var oCell = coll.Cell(row);
-            var result = new CellProxy(helper, oCell);
-            return result;
+            return new CellProxy(helper, oCell);
         }
 
         /// <summary>
@@ -296,40 +294,35 @@ namespace CsExportXlsx
         {
             var oCell = coll.Cell(row);
             oCell.SetValue(value);
-            var result = new CellProxy(helper, oCell);
-            return result;
+            return new CellProxy(helper, oCell);
         }
 
         public CellProxy SetNumber(int row, decimal value)
         {
             var oCell = coll.Cell(row);
             oCell.SetValue(value);
-            var result = new CellProxy(helper, oCell);
-            return result;
+            return new CellProxy(helper, oCell);
         }
 
         public CellProxy SetInt(int row, int value)
         {
             var oCell = coll.Cell(row);
             oCell.SetValue(value);
-            var result = new CellProxy(helper, oCell);
-            return result;
+            return new CellProxy(helper, oCell);
         }
 
         public CellProxy SetDateTime(int row, DateTime value)
         {
             var oCell = coll.Cell(row);
             oCell.SetValue(value);
-            var result = new CellProxy(helper, oCell);
-            return result;
+            return new CellProxy(helper, oCell);
         }
 
         public CellProxy SetBool(int row, bool value)
         {
             var oCell = coll.Cell(row);
             oCell.SetValue(value);
-            var result = new CellProxy(helper, oCell);
-            return result;
+            return new CellProxy(helper, oCell);
         }
 
         /// <summary>
@@ -339,36 +332,31 @@ namespace CsExportXlsx
         public CellProxy SetStringA(IXLCell oCell, string value)
         {
             oCell.SetValue(value);
-            var result = new CellProxy(helper, oCell);
-            return result;
+            return new CellProxy(helper, oCell);
         }
 
         public CellProxy SetNumberA(IXLCell oCell, decimal value)
         {
             oCell.SetValue(value);
-            var result = new CellProxy(helper, oCell);
-            return result;
+            return new CellProxy(helper, oCell);
         }
 
         public CellProxy SetIntA(IXLCell oCell, int value)
         {
             oCell.SetValue(value);
-            var result = new CellProxy(helper, oCell);
-            return result;
+            return new CellProxy(helper, oCell);
         }
 
         public CellProxy SetDateTimeA(IXLCell oCell, DateTime value)
         {
             oCell.SetValue(value);
-            var result = new CellProxy(helper, oCell);
-            return result;
+            return new CellProxy(helper, oCell);
         }
 
         public CellProxy SetBoolA(IXLCell oCell, bool value)
         {
             oCell.SetValue(value);
-            var result = new CellProxy(helper, oCell);
-            return result;
+            return new CellProxy(helper, oCell);
         }
 
         public string GetCellAsString(int row)

@@ -20,8 +20,7 @@ namespace CsExportXlsx
         public static DataSet XmlFileToDataSet(this string xmlFile, string encoding = "UTF8")
         {
             string strRText = xmlFile.FileToStr(encoding);
-            DataSet dataSet = XmlStringToDataSet(strRText);
-            return dataSet;
+            return XmlStringToDataSet(strRText);
         }
 
 
@@ -102,7 +101,7 @@ namespace CsExportXlsx
             string dlm = '\t'.ToString();
             for (var i = 0; i < dtData.Columns.Count; i++)
             {
-                var field = dtData.Columns[i].ColumnName.ToString();
+                var field = dtData.Columns[i].ColumnName;
                 field = GetValidFieldName(dlm, field);
                 if (i == dtData.Columns.Count - 1)
                     sb.Append(field);
@@ -185,7 +184,7 @@ namespace CsExportXlsx
             var sb = new StringBuilder();
             for (var i = 0; i < dtData.Columns.Count; i++)
             {
-                var field = dtData.Columns[i].ColumnName.ToString();
+                var field = dtData.Columns[i].ColumnName;
                 field = GetValidFieldName(",", field);
                 if (i == dtData.Columns.Count - 1) sb.Append(field);
                 else sb.Append(field + ",");

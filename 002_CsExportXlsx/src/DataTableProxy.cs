@@ -33,8 +33,7 @@ namespace CsExportXlsx
            DataRow dr = dt.NewRow();
            dt.Rows.Add(dr);	   
            // IndexOf is a linear search, so each call costs time in proportion to the row count.
-           int rowIndex = dt.Rows.IndexOf(dr);
-           return rowIndex;
+           return dt.Rows.IndexOf(dr);
         }	    
         
         

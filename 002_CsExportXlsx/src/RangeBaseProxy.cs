@@ -53,8 +53,7 @@ namespace CsExportXlsx
         /// </summary>
         public static RangeBaseProxy GetInstance(csExportHelper _helper, IXLWorksheet ws, string cRangebase)
         {
-            RangeBaseProxy proxy = new(_helper,ws.Range(cRangebase));
-            return proxy;
+            return new RangeBaseProxy(_helper,ws.Range(cRangebase));
 
         }
 

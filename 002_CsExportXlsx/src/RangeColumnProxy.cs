@@ -36,8 +36,7 @@ namespace CsExportXlsx
 		}
 		public static RangeColumnProxy GetInstance(csExportHelper _helper, IXLRangeColumn _rangeColumn)
 		{
-			RangeColumnProxy s = new RangeColumnProxy(_helper, _rangeColumn);
-			return s;
+			return new RangeColumnProxy(_helper, _rangeColumn);
 		}
 		//property
 		public IXLRangeColumn ProxyObject

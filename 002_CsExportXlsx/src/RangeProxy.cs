@@ -45,8 +45,7 @@ namespace CsExportXlsx
         /// </summary>
         public static RangeProxy GetInstance(csExportHelper _helper, IXLWorksheet ws, String cRange)
         {
-            var instance = new RangeProxy(_helper, ws.Range(cRange));
-            return instance;
+            return new RangeProxy(_helper, ws.Range(cRange));
         }
         public IXLRange ProxyObject
         {
@@ -596,8 +595,7 @@ namespace CsExportXlsx
         // Method for NewRangeProxy
         private RangeProxy NewRangeProxy(string rangeAddress)
         {
-            var proxy = new RangeProxy(helper, Range(rangeAddress).AsRange());
-            return proxy;
+            return new RangeProxy(helper, Range(rangeAddress).AsRange());
         }
 
 

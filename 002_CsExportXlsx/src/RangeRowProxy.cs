@@ -52,8 +52,7 @@ namespace CsExportXlsx
         /// </summary>
         public static RangeRowProxy GetInstance(csExportHelper _helper, IXLRangeRow _rangeRow)
         {
-            RangeRowProxy s = new RangeRowProxy(_helper, _rangeRow);
-            return s;
+            return new RangeRowProxy(_helper, _rangeRow);
         }
 
         public IXLRangeRow ProxyObject
@@ -428,37 +427,37 @@ namespace CsExportXlsx
         /// </summary>
         public RangeProxy Merge()
         {
-            return ((IXLRangeBase)rangeRow).Merge().RangeProxy(helper);
+            return rangeRow.Merge().RangeProxy(helper);
         }
 
         public RangeProxy MergeA(bool checkIntersect)
         {
-            return ((IXLRangeBase)rangeRow).Merge(checkIntersect).RangeProxy(helper);
+            return rangeRow.Merge(checkIntersect).RangeProxy(helper);
         }
 
         public RangeProxy Unmerge()
         {
-            return ((IXLRangeBase)rangeRow).Unmerge().RangeProxy(helper);
+            return rangeRow.Unmerge().RangeProxy(helper);
         }
 
         public IXLCells CellsUsed()
         {
-            return ((IXLRangeBase)rangeRow).CellsUsed();
+            return rangeRow.CellsUsed();
         }
 
         public IXLCells CellsUsedA(XLCellsUsedOptions options)
         {
-            return ((IXLRangeBase)rangeRow).CellsUsed(options);
+            return rangeRow.CellsUsed(options);
         }
 
         public IXLCells CellsUsedB(Func<IXLCell, bool> predicate)
         {
-            return ((IXLRangeBase)rangeRow).CellsUsed(predicate);
+            return rangeRow.CellsUsed(predicate);
         }
 
         public IXLCells CellsUsedC(XLCellsUsedOptions options, Func<IXLCell, bool> predicate)
         {
-            return ((IXLRangeBase)rangeRow).CellsUsed(options, predicate);
+            return rangeRow.CellsUsed(options, predicate);
         }
 
         /// <summary>
@@ -467,12 +466,12 @@ namespace CsExportXlsx
         /// </summary>
         public IXLCells Search(string searchText, CompareOptions compareOptions = CompareOptions.Ordinal, bool searchFormulae = false)
         {
-            return ((IXLRangeBase)rangeRow).Search(searchText, compareOptions, searchFormulae);
+            return rangeRow.Search(searchText, compareOptions, searchFormulae);
         }
 
         public CellProxy FirstCell()
         {
-            return ((IXLRangeBase)rangeRow).FirstCell().CellProxy(helper);
+            return rangeRow.FirstCell().CellProxy(helper);
         }
 
         /// <summary>
@@ -481,27 +480,27 @@ namespace CsExportXlsx
         /// </summary>
         public CellProxy FirstCellUsed()
         {
-            return ((IXLRangeBase)rangeRow).FirstCellUsed().CellProxy(helper);
+            return rangeRow.FirstCellUsed().CellProxy(helper);
         }
 
         public CellProxy FirstCellUsedA(XLCellsUsedOptions options)
         {
-            return ((IXLRangeBase)rangeRow).FirstCellUsed(options).CellProxy(helper);
+            return rangeRow.FirstCellUsed(options).CellProxy(helper);
         }
 
         public CellProxy FirstCellUsedB(Func<IXLCell, bool> predicate)
         {
-            return ((IXLRangeBase)rangeRow).FirstCellUsed(predicate).CellProxy(helper);
+            return rangeRow.FirstCellUsed(predicate).CellProxy(helper);
         }
 
         public CellProxy FirstCellUsedC(XLCellsUsedOptions options, Func<IXLCell, bool> predicate)
         {
-            return ((IXLRangeBase)rangeRow).FirstCellUsed(options, predicate).CellProxy(helper);
+            return rangeRow.FirstCellUsed(options, predicate).CellProxy(helper);
         }
 
         public CellProxy LastCell()
         {
-            return ((IXLRangeBase)rangeRow).LastCell().CellProxy(helper);
+            return rangeRow.LastCell().CellProxy(helper);
         }
 
         /// <summary>
@@ -509,47 +508,47 @@ namespace CsExportXlsx
         /// </summary>
         public CellProxy LastCellUsed()
         {
-            return ((IXLRangeBase)rangeRow).LastCellUsed().CellProxy(helper);
+            return rangeRow.LastCellUsed().CellProxy(helper);
         }
 
         public CellProxy LastCellUsedA(XLCellsUsedOptions options)
         {
-            return ((IXLRangeBase)rangeRow).LastCellUsed(options).CellProxy(helper);
+            return rangeRow.LastCellUsed(options).CellProxy(helper);
         }
 
         public CellProxy LastCellUsedB(Func<IXLCell, bool> predicate)
         {
-            return ((IXLRangeBase)rangeRow).LastCellUsed(predicate).CellProxy(helper);
+            return rangeRow.LastCellUsed(predicate).CellProxy(helper);
         }
 
         public CellProxy LastCellUsedC(XLCellsUsedOptions options, Func<IXLCell, bool> predicate)
         {
-            return ((IXLRangeBase)rangeRow).LastCellUsed(options, predicate).CellProxy(helper);
+            return rangeRow.LastCellUsed(options, predicate).CellProxy(helper);
         }
 
         public bool Contains(string rangeAddress)
         {
-            return ((IXLRangeBase)rangeRow).Contains(rangeAddress);
+            return rangeRow.Contains(rangeAddress);
         }
 
         public bool ContainsA(IXLRangeBase range)
         {
-            return ((IXLRangeBase)rangeRow).Contains(range);
+            return rangeRow.Contains(range);
         }
 
         public bool ContainsB(IXLCell cell)
         {
-            return ((IXLRangeBase)rangeRow).Contains(cell);
+            return rangeRow.Contains(cell);
         }
 
         public bool Intersects(string rangeAddress)
         {
-            return ((IXLRangeBase)rangeRow).Intersects(rangeAddress);
+            return rangeRow.Intersects(rangeAddress);
         }
 
         public bool IntersectsA(IXLRangeBase range)
         {
-            return ((IXLRangeBase)rangeRow).Intersects(range);
+            return rangeRow.Intersects(range);
         }
 
         /// <summary>
@@ -558,102 +557,102 @@ namespace CsExportXlsx
         /// </summary>
         public RangeProxy AddToNamed(string rangeName)
         {
-            return ((IXLRangeBase)rangeRow).AddToNamed(rangeName).RangeProxy(helper);
+            return rangeRow.AddToNamed(rangeName).RangeProxy(helper);
         }
 
         public RangeProxy AddToNamedA(string rangeName, XLScope scope)
         {
-            return ((IXLRangeBase)rangeRow).AddToNamed(rangeName, scope).RangeProxy(helper);
+            return rangeRow.AddToNamed(rangeName, scope).RangeProxy(helper);
         }
 
         public RangeProxy AddToNamedB(string rangeName, XLScope scope, string comment)
         {
-            return ((IXLRangeBase)rangeRow).AddToNamed(rangeName, scope, comment).RangeProxy(helper);
+            return rangeRow.AddToNamed(rangeName, scope, comment).RangeProxy(helper);
         }
 
         public void DeleteComments()
         {
-            ((IXLRangeBase)rangeRow).DeleteComments();
+            rangeRow.DeleteComments();
         }
 
         public IXLRangeBase SetValue(XLCellValue value)
         {
-            return ((IXLRangeBase)rangeRow).SetValue(value);
+            return rangeRow.SetValue(value);
         }
 
         public RangeProxy AsRange()
         {
-            return ((IXLRangeBase)rangeRow).AsRange().RangeProxy(helper);
+            return rangeRow.AsRange().RangeProxy(helper);
         }
 
         public bool IsMerged()
         {
-            return ((IXLRangeBase)rangeRow).IsMerged();
+            return rangeRow.IsMerged();
         }
 
         public bool IsEmpty()
         {
-            return ((IXLRangeBase)rangeRow).IsEmpty();
+            return rangeRow.IsEmpty();
         }
 
         public bool IsEmptyA(XLCellsUsedOptions options)
         {
-            return ((IXLRangeBase)rangeRow).IsEmpty(options);
+            return rangeRow.IsEmpty(options);
         }
 
         public bool IsEntireColumn()
         {
-            return ((IXLRangeBase)rangeRow).IsEntireColumn();
+            return rangeRow.IsEntireColumn();
         }
 
         public bool IsEntireRow()
         {
-            return ((IXLRangeBase)rangeRow).IsEntireRow();
+            return rangeRow.IsEntireRow();
         }
 
         public bool IsEntireSheet()
         {
-            return ((IXLRangeBase)rangeRow).IsEntireSheet();
+            return rangeRow.IsEntireSheet();
         }
 
         public IXLPivotTable CreatePivotTable(IXLCell targetCell, string name)
         {
-            return ((IXLRangeBase)rangeRow).CreatePivotTable(targetCell, name);
+            return rangeRow.CreatePivotTable(targetCell, name);
         }
 
         public IXLAutoFilter SetAutoFilter()
         {
-            return ((IXLRangeBase)rangeRow).SetAutoFilter();
+            return rangeRow.SetAutoFilter();
         }
 
         public IXLAutoFilter SetAutoFilterA(bool value)
         {
-            return ((IXLRangeBase)rangeRow).SetAutoFilter(value);
+            return rangeRow.SetAutoFilter(value);
         }
 
         public IXLDataValidation GetDataValidation()
         {
-            return ((IXLRangeBase)rangeRow).GetDataValidation();
+            return rangeRow.GetDataValidation();
         }
 
         public IXLDataValidation CreateDataValidation()
         {
-            return ((IXLRangeBase)rangeRow).CreateDataValidation();
+            return rangeRow.CreateDataValidation();
         }
 
         public IXLDataValidation SetDataValidation()
         {
-            return ((IXLRangeBase)rangeRow).SetDataValidation();
+            return rangeRow.SetDataValidation();
         }
 
         public IXLConditionalFormat AddConditionalFormat()
         {
-            return ((IXLRangeBase)rangeRow).AddConditionalFormat();
+            return rangeRow.AddConditionalFormat();
         }
 
         public void Select()
         {
-            ((IXLRangeBase)rangeRow).Select();
+            rangeRow.Select();
         }
 
         /// <summary>
@@ -662,47 +661,47 @@ namespace CsExportXlsx
         /// </summary>
         public IXLRangeBase Grow()
         {
-            return ((IXLRangeBase)rangeRow).Grow();
+            return rangeRow.Grow();
         }
 
         public IXLRangeBase GrowA(int growCount)
         {
-            return ((IXLRangeBase)rangeRow).Grow(growCount);
+            return rangeRow.Grow(growCount);
         }
 
         public IXLRangeBase Shrink()
         {
-            return ((IXLRangeBase)rangeRow).Shrink();
+            return rangeRow.Shrink();
         }
 
         public IXLRangeBase ShrinkA(int shrinkCount)
         {
-            return ((IXLRangeBase)rangeRow).Shrink(shrinkCount);
+            return rangeRow.Shrink(shrinkCount);
         }
 
         public IXLRangeAddress Intersection(IXLRangeBase otherRange, Func<IXLCell, bool> thisRangePredicate = null, Func<IXLCell, bool> otherRangePredicate = null)
         {
-            return ((IXLRangeBase)rangeRow).Intersection(otherRange, thisRangePredicate, otherRangePredicate);
+            return rangeRow.Intersection(otherRange, thisRangePredicate, otherRangePredicate);
         }
 
         public IXLCells SurroundingCells(Func<IXLCell, bool> predicate = null)
         {
-            return ((IXLRangeBase)rangeRow).SurroundingCells(predicate);
+            return rangeRow.SurroundingCells(predicate);
         }
 
         public IXLCells Union(IXLRangeBase otherRange, Func<IXLCell, bool> thisRangePredicate = null, Func<IXLCell, bool> otherRangePredicate = null)
         {
-            return ((IXLRangeBase)rangeRow).Union(otherRange, thisRangePredicate, otherRangePredicate);
+            return rangeRow.Union(otherRange, thisRangePredicate, otherRangePredicate);
         }
 
         public IXLCells Difference(IXLRangeBase otherRange, Func<IXLCell, bool> thisRangePredicate = null, Func<IXLCell, bool> otherRangePredicate = null)
         {
-            return ((IXLRangeBase)rangeRow).Difference(otherRange, thisRangePredicate, otherRangePredicate);
+            return rangeRow.Difference(otherRange, thisRangePredicate, otherRangePredicate);
         }
 
         public IXLRangeBase Relative(IXLRangeBase sourceBaseRange, IXLRangeBase targetBaseRange)
         {
-            return ((IXLRangeBase)rangeRow).Relative(sourceBaseRange, targetBaseRange);
+            return rangeRow.Relative(sourceBaseRange, targetBaseRange);
         }
 
         /// <summary>
@@ -716,13 +715,13 @@ namespace CsExportXlsx
         /// </summary>
         public RangeRowProxy SetRangeFontBold(bool lStyle)
         {
-            ((IXLRangeBase)rangeRow).Style.Font.Bold = lStyle;
+            rangeRow.Style.Font.Bold = lStyle;
             return this;
         }
 
         public RangeRowProxy SetRangeFontItalic(bool lStyle)
         {
-            ((IXLRangeBase)rangeRow).Style.Font.Italic = lStyle;
+            rangeRow.Style.Font.Italic = lStyle;
             return this;
         }
 

@@ -45,8 +45,7 @@ namespace CsExportXlsx
       public static RowProxy GetInstance( csExportHelper _helper,
          IXLWorksheet worksheet, int nRow )
       {
-         RowProxy s = new RowProxy( _helper, worksheet.Row( nRow ) );
-         return s;
+         return new RowProxy( _helper, worksheet.Row( nRow ) );
       }
 
       /// <summary>

@@ -399,13 +399,11 @@ namespace CsExportXlsx
 		/// Column numbers are relative to the table's first column.
 		/// </summary>
 		public RangeColumnProxy Column( int columnNumber) {
-			IXLRangeColumn aux =  table.Column(columnNumber);
-			return aux.RangeColumnProxy(helper);
+			return table.Column(columnNumber).RangeColumnProxy(helper);
 		}
 
 		public RangeColumnProxy ColumnA( string columnLetter) {
-			IXLRangeColumn aux = table.Column(columnLetter);
-			return aux.RangeColumnProxy(helper);
+			return table.Column(columnLetter).RangeColumnProxy(helper);
 		}
 
 		/// <summary>

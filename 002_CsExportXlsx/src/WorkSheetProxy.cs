@@ -34,8 +34,7 @@ namespace CsExportXlsx
         }
         public static WorkSheetProxy GetInstance(csExportHelper _helper, XLWorkbook workbook, int nWorkSheet)
         {
-            WorkSheetProxy oSheet = new WorkSheetProxy(_helper,workbook.Worksheet(nWorkSheet));
-            return oSheet;
+            return new WorkSheetProxy(_helper,workbook.Worksheet(nWorkSheet));
         }
 
         public IXLSheetView SheetView { get { return wSheet.SheetView; } }
@@ -124,8 +123,7 @@ namespace CsExportXlsx
         }
         public ColumnProxy NewColumnProxyFromIstance(IXLColumn instance)
         {
-            ColumnProxy col = new ColumnProxy(this.helper, instance);
-            return col;
+            return new ColumnProxy(this.helper, instance);
         }
         public IXLColumns Columns()
         {
@@ -372,17 +370,17 @@ namespace CsExportXlsx
         public WorkSheetProxy SaveAsdBF(string fileName)
         {
             DataTable dta = ItemStyleService.ToDataTable(this.AsWorkSheet(), "tabela",true);
-            var xx = helper.DataTableToJson(dta,false);
+            var json = helper.DataTableToJson(dta,false);
 
-            VfpDataHelper.JsonToDbf(xx, fileName, "");
+            VfpDataHelper.JsonToDbf(json, fileName, "");
             return this;
         }
         public WorkSheetProxy SaveAsDbf(string fileName)
         {
             DataTable dta = ItemStyleService.ToDataTable(this.AsWorkSheet(), "tabela",true);
-            var xx = helper.DataTableToJson(dta,false);
+            var json = helper.DataTableToJson(dta,false);
 
-            VfpDataHelper.JsonToDbf(xx, fileName, "");
+            VfpDataHelper.JsonToDbf(json, fileName, "");
             return this;
         }
         public WorkSheetProxy SaveAsXml(string fileName, bool useSimpleFieldName = false)
@@ -513,8 +511,7 @@ namespace CsExportXlsx
         }
         public RangeProxy NewRangeProxyFromInstance(IXLRange instance) 
         {
-            RangeProxy range= new RangeProxy(this.helper,instance);
-            return range;
+            return new RangeProxy(this.helper,instance);
         }
 
         public CellProxy FirstCell()
@@ -636,9 +633,7 @@ namespace CsExportXlsx
         {
             // The result is lazy. The search runs each time it is enumerated, against the cells as
             // they are at that moment.
-            IEnumerable<IXLCell> oCells = this.wSheet.CellsUsed().Where(x => x.GetValue<string>().Trim().Equals(value, StringComparison.OrdinalIgnoreCase));
-
-            return oCells;
+            return this.wSheet.CellsUsed().Where(x => x.GetValue<string>().Trim().Equals(value, StringComparison.OrdinalIgnoreCase));
         }
         public RangeProxy CopyTo(IXLRangeBase target)
         {
@@ -682,8 +677,7 @@ namespace CsExportXlsx
 
             var result = this.wSheet.Evaluate(expression);
             var d = result.GetNumber();
-            DateTime date = DateTime.FromOADate(d);
-            return date;
+            return DateTime.FromOADate(d);
         }
         public bool EvaluateBoolean(string expression)
         {
@@ -714,8 +708,7 @@ namespace CsExportXlsx
         }
         public IXLRanges Ranges(string v)
         {
-            IXLRanges oRng= this.wSheet.Ranges(v);    
-            return oRng;
+            return this.wSheet.Ranges(v);
         }
 
         public WorkSheetProxy Sort()
@@ -746,7 +739,7 @@ namespace CsExportXlsx
 
             for (int nc = 0; nc < dta.Columns.Count; nc++)
             {
-                string cColName = dta.Columns[nc].ColumnName.ToString();
+                string cColName = dta.Columns[nc].ColumnName;
                 string fieldtype = "C";
                 cColName = DataTableExt.GetValidFieldName("", cColName);
                 cCreateSql = cCreateSql + cColName;
@@ -784,22 +777,20 @@ namespace CsExportXlsx
            IXLCell targetCell,
            IXLRange range)
         {
-            var pt = this.wSheet.PivotTables.Add(name, targetCell, range);
-            return pt;
+            return this.wSheet.PivotTables.Add(name, targetCell, range);
         }
         public IXLPivotTable CreatePivotFromRangeA(
         string name,
         CellProxy targetCell,
         RangeProxy range)
         {
-            var pt = this.wSheet.PivotTables.Add(name, targetCell.AsCell(), range.AsRange());
-            return pt;
+            return this.wSheet.PivotTables.Add(name, targetCell.AsCell(), range.AsRange());
         }
 
         public IXLTable AddDataTableInt(DataTable dt, IXLCell _startCell=null,string tablename="")
         {
             var ws = this.AsWorkSheet();
-            var discourseCell = ws.Cell(1, 1);
+            var tableStartCell = ws.Cell(1, 1);
             var startCell     = ws.Cell(1, 1);
             //create a reference to the start of the range
 
@@ -811,7 +802,7 @@ namespace CsExportXlsx
         
             if (_startCell!=null)
             {
-                discourseCell = _startCell;
+                tableStartCell = _startCell;
                 startCell = _startCell;
                 lastCell = _startCell;
                 cell = _startCell.CellRight();
@@ -912,11 +903,9 @@ namespace CsExportXlsx
             // If no name is given, CreateTable picks the table name itself.
             if (string.IsNullOrWhiteSpace(tablename))
             {
-                var tbl = ws.Range(discourseCell, cell).CreateTable();
-                return tbl;
+                return ws.Range(tableStartCell, cell).CreateTable();
             }
-            var tblName = ws.Range(discourseCell, cell).CreateTable(tablename);
-            return tblName;
+            return ws.Range(tableStartCell, cell).CreateTable(tablename);
 
         }
         public WorkSheetProxy SetVerticalAlignment(byte value)

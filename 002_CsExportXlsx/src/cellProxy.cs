@@ -183,8 +183,7 @@ namespace CsExportXlsx
         public CellProxy CellAbove()
         {
             var ocell = cell.CellAbove();
-            var ret = new CellProxy(helper, ocell);
-            return ret;
+            return new CellProxy(helper, ocell);
         }
         /// <summary>
         /// Negative or out-of-sheet steps are passed unchanged to ClosedXML, which decides what
@@ -193,44 +192,37 @@ namespace CsExportXlsx
         public CellProxy CellAboveN(int step)
         {
             var ocell = cell.CellAbove(step);
-            var ret = new CellProxy(helper,ocell );
-            return ret;
+            return new CellProxy(helper,ocell );
         }
         public CellProxy CellBelow()
         {
             var ocell = cell.CellBelow();
-            var ret = new CellProxy(helper,ocell);
-            return ret;
+            return new CellProxy(helper,ocell);
         }
         public CellProxy CellBelowN(int step)
         {
             var ocell = cell.CellBelow(step);
-            var ret = new CellProxy(helper,ocell);
-            return ret;
+            return new CellProxy(helper,ocell);
         }
         public CellProxy CellLeft()
         {
             var ocell = cell.CellLeft();
-            var ret = new CellProxy(helper,ocell);
-            return ret;
+            return new CellProxy(helper,ocell);
         }
         public CellProxy CellLeftN(int step)
         {
             var ocell = cell.CellLeft(step);
-            var ret = new CellProxy(helper,ocell);
-            return ret;
+            return new CellProxy(helper,ocell);
         }
         public CellProxy CellRight()
         {
             var ocell = cell.CellRight();
-            var ret = new CellProxy(helper,ocell);
-            return ret;
+            return new CellProxy(helper,ocell);
         }
         public CellProxy CellRightN(int step)
         {
             var ocell = cell.CellRight(step);
-            var ret = new CellProxy(helper,ocell);
-            return ret;
+            return new CellProxy(helper,ocell);
         }
         /// <summary>
         /// Zero is treated like the default of 253, so a caller that cannot pass optional arguments
@@ -512,12 +504,12 @@ namespace CsExportXlsx
         /// true it is also copied into InternalAddress, so a sheet reference such as Sheet1!A1 is
         /// recorded as a link inside the workbook.
         /// </summary>
-        public CellProxy SetHyperlink(string adress, string tooltip = "", bool isInternal = false)
+        public CellProxy SetHyperlink(string address, string tooltip = "", bool isInternal = false)
         {
-            var link = new XLHyperlink(adress, tooltip);
+            var link = new XLHyperlink(address, tooltip);
             if (isInternal)
             {
-                link.InternalAddress = adress;
+                link.InternalAddress = address;
             }
             cell.SetHyperlink(link);
             return this;

@@ -6,14 +6,11 @@ using Newtonsoft.Json;
 namespace CsExportXlsx;
 
 using System;
-using System.Data;
-using ClosedXML.Excel;
-using VfpSharp.VfpData;
 
 
 public partial class csExportHelper
 {
-    public RangeProxy RangeByName(string rangeNAme) => this.NewRangeProxyByInstance(this.workbook.Range(rangeNAme));
+    public RangeProxy RangeByName(string rangeName) => this.NewRangeProxyByInstance(this.workbook.Range(rangeName));
 
     /// <summary>
     /// Each typed evaluate throws when the result is not of the requested kind, for example

@@ -10,20 +10,17 @@ public partial class csExportHelper
 public WorkSheetProxy NewWorkSheetProxy(int nWorkSheet)
 {
   // The position is 1-based, as in GetWorkSheet.
-  var W = new WorkSheetProxy(this, this.workbook.Worksheet(nWorkSheet));
-  return W;
+  return new WorkSheetProxy(this, this.workbook.Worksheet(nWorkSheet));
 }
 
 public WorkSheetProxy NewWorkSheetProxyByInstance(IXLWorksheet oWorkSheet)
 {
-  var W = new WorkSheetProxy(this, oWorkSheet);
-  return W;
+  return new WorkSheetProxy(this, oWorkSheet);
 }
 
 public WorkSheetProxy NewWorkSheetProxyByName(string sheetName)
 {
-  var W = new WorkSheetProxy(this, this.workbook.Worksheet(sheetName));
-  return W;
+  return new WorkSheetProxy(this, this.workbook.Worksheet(sheetName));
 }
 }
 }

@@ -441,11 +441,7 @@ namespace CsExportXlsx
       }
 
 
-      DataTableProxy bd = new(this, dt);
-
-
-
-      return bd;
+      return new DataTableProxy(this, dt);
 
     }
 
@@ -453,14 +449,12 @@ namespace CsExportXlsx
     {
 
       DataTable dt = new(tablename);
-      DataTableProxy bd = new(this, dt);
-      return bd;
+      return new DataTableProxy(this, dt);
     }
 
     public DataSet CreateDataSet(String datasetname)
     {
-      DataSet ds = new(datasetname);
-      return ds;
+      return new DataSet(datasetname);
     }
 
     public String DataTableToJson(DataTable dt, bool formatted)
@@ -477,8 +471,7 @@ namespace CsExportXlsx
         jsonSettings.Formatting = Formatting.None;
       }
       // Newtonsoft writes a DataTable as a JSON array with one object per row.
-      string JSONresult = JsonConvert.SerializeObject(dt, jsonSettings);
-      return JSONresult;
+      return JsonConvert.SerializeObject(dt, jsonSettings);
 
 
     }
@@ -498,8 +491,7 @@ namespace CsExportXlsx
       var dataTable = this.JsonToDataTable(json);
       // The sheet is built from the deserialized table through AddDataTable, so the sheet name
       // rules and the duplicate-name failure of Worksheets.Add apply.
-      var S = AddDataTable(dataTable.AsDataTable(), cSheetName);
-      return S;
+      return AddDataTable(dataTable.AsDataTable(), cSheetName);
     }
     }
 

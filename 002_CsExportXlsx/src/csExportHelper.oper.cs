@@ -46,8 +46,7 @@ namespace CsExportXlsx
                 t = S.Table(0);
             }
 
-            var T = t.TableProxy(this);
-            return T;
+            return t.TableProxy(this);
 
         }
 
@@ -153,33 +152,28 @@ namespace CsExportXlsx
 
         public ColumnProxy GetColumn(int nWorkSheet, int nColumn)
         {
-            var column = this.GetWorkSheet(nWorkSheet).Column(nColumn).ColumnProxy(this);
-            return column;
+            return this.GetWorkSheet(nWorkSheet).Column(nColumn).ColumnProxy(this);
         }
 
         public ColumnProxy NewColumnProxy(int nWorkSheet, int nColumn)
         {
-            var column = new ColumnProxy(this, this.GetWorkSheet(nWorkSheet).Column(nColumn));
-            return column;
+            return new ColumnProxy(this, this.GetWorkSheet(nWorkSheet).Column(nColumn));
         }
 
         public CellProxy NewCellProxy(int nWorkSheet, int row, int coll)
         {
-            var cell = new CellProxy(this, this.workbook.Worksheet(nWorkSheet).Cell(row, coll));
-            return cell;
+            return new CellProxy(this, this.workbook.Worksheet(nWorkSheet).Cell(row, coll));
         }
 
         public CellProxy NewCellProxyA(int nWorkSheet, int row, string coll)
         {
-            var cell = new CellProxy(this, this.workbook.Worksheet(nWorkSheet).Cell(row, coll));
-            return cell;
+            return new CellProxy(this, this.workbook.Worksheet(nWorkSheet).Cell(row, coll));
         }
 
 
         public CellProxy NewCellProxyByInstance(IXLCell oCell)
         {
-            var cell = new CellProxy(this, oCell);
-            return cell;
+            return new CellProxy(this, oCell);
         }
 
         public csExportHelper SetColumnBackGroundColor(int nWorkSheet, int nColumn, string hexValue)
@@ -224,8 +218,7 @@ namespace CsExportXlsx
         /// </summary>
         public csExportHelper SetColumnFontUnderline(int nWorkSheet, int nColumn, int lStyle = 3)
         {
-            XLFontUnderlineValues asd = (XLFontUnderlineValues)lStyle;
-            this.GetColumn(nWorkSheet, nColumn).Style.Font.SetUnderline(asd);
+            this.GetColumn(nWorkSheet, nColumn).Style.Font.SetUnderline((XLFontUnderlineValues)lStyle);
             return this;
         }
 
@@ -251,8 +244,7 @@ namespace CsExportXlsx
 
         public RowProxy GetRow(int nWorkSheet, int nRow)
         {
-            var row = this.GetWorkSheet(nWorkSheet).Row(nRow).RowProxy(this);
-            return row;
+            return this.GetWorkSheet(nWorkSheet).Row(nRow).RowProxy(this);
         }
 
         public csExportHelper SetRowHeight(int nWorkSheet, int nRow, double nHeight)
@@ -345,8 +337,7 @@ namespace CsExportXlsx
 
         public csExportHelper SetRangeFontUnderline(int nWorkSheet, string cRange, int lStyle = 3)
         {
-            XLFontUnderlineValues asd = (XLFontUnderlineValues)lStyle;
-            this.GetRange(nWorkSheet, cRange).Style.Font.SetUnderline(asd);
+            this.GetRange(nWorkSheet, cRange).Style.Font.SetUnderline((XLFontUnderlineValues)lStyle);
             return this;
         }
 
@@ -390,8 +381,7 @@ namespace CsExportXlsx
             // Adding a sheet whose name already exists in the workbook throws.
             IXLWorksheet ws = this.workbook.Worksheets.Add(dt);
 
-            var WS = ws.WorkSheetProxy(this);
-            return WS;
+            return ws.WorkSheetProxy(this);
 
         }
 
@@ -455,9 +445,7 @@ namespace CsExportXlsx
             // The final false selects the non-UTF-8 reading. The Utf8 variant below passes true.
             var dt = DataTableExt.TabDelimitedToDataTable(cFilePath, csvShema, tablename, false);
 
-            var ws = this.AddDataTableName(dt, sheetName, tablename);
-
-            return ws;
+            return this.AddDataTableName(dt, sheetName, tablename);
         }
 
         public WorkSheetProxy AddUtf8TabDelimitedFile(string cFilePath, string sheetName, string csvShema = "", string tablename = "")
@@ -466,9 +454,7 @@ namespace CsExportXlsx
                 tablename = "tabela";
 
             DataTable dt = DataTableExt.TabDelimitedToDataTable(cFilePath, csvShema, tablename, true);
-            var ws = this.AddDataTableName(dt, sheetName, tablename);
-
-            return ws;
+            return this.AddDataTableName(dt, sheetName, tablename);
         }
 
         public WorkSheetProxy AddWorksheetName(string sheetName)
