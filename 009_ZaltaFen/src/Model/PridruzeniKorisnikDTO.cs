@@ -3,7 +3,6 @@ using System.Text;
 using Newtonsoft.Json;
 using System.Runtime.Serialization;
 using System.ComponentModel.DataAnnotations;
-using System.ComponentModel.DataAnnotations;
 
 namespace ZaltaFen.Model
 {

@@ -4,7 +4,6 @@ using Newtonsoft.Json;
 using System.Runtime.Serialization;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
-using System.ComponentModel.DataAnnotations;
 
 namespace ZaltaFen.Model
 {
