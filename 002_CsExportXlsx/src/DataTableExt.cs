@@ -45,8 +45,6 @@ namespace CsExportXlsx
         /// </summary>
         public static DataSet XmlStringToDataSet(this string xml)
         {
-            DataSet ds = null;
-
             if (string.IsNullOrEmpty(xml))
                 return null;
 
@@ -56,7 +54,7 @@ namespace CsExportXlsx
                 DataSet tmpDs = new DataSet();
                 // InferTypedSchema gives columns types inferred from the values instead of all
                 // strings.
-                var read = tmpDs.ReadXml(reader, XmlReadMode.InferTypedSchema);
+                tmpDs.ReadXml(reader, XmlReadMode.InferTypedSchema);
                 return tmpDs;
             }
            
@@ -348,28 +346,28 @@ namespace CsExportXlsx
 								        dr[fldName] = DateOnly.ParseExact(strDate, "dd/MM/yyyy", null,
 									        System.Globalization.DateTimeStyles.None);
 							        }
-							        catch (Exception xe)
+							        catch (Exception)
 							        {
 								        try
 								        {
 									        dr[fldName] = DateOnly.ParseExact(strDate, "yyyy-MM-dd", null,
 										        System.Globalization.DateTimeStyles.None);
 								        }
-								        catch (Exception ex)
+								        catch (Exception)
 								        {
 									        try
 									        {
 										        dr[fldName] = DateOnly.ParseExact(strDate, "dd.MM.yyyy", null,
 											        System.Globalization.DateTimeStyles.None);
 									        }
-									        catch (Exception ex2)
+									        catch (Exception)
 									        {
 										        try
 										        {
 											        dr[fldName] = DateOnly.ParseExact(strDate, "d.M.yyyy", null,
 												        System.Globalization.DateTimeStyles.None);
 										        }
-										        catch (Exception exe)
+										        catch (Exception)
 										        {
 											        dr[fldName] = DateOnly.ParseExact(strDate, "d/M/yyyy", null,
 												        System.Globalization.DateTimeStyles.None);
@@ -399,25 +397,25 @@ namespace CsExportXlsx
 							        {
 								        dr[fldName] = DateTime.ParseExact(strDate, "dd/MM/yyyy", null);
 							        }
-							        catch (Exception xe)
+							        catch (Exception)
 							        {
 								        try
 								        {
 									        dr[fldName] = DateTime.ParseExact(strDate, "d/M/yyyy", null);
 								        }
-								        catch (Exception e)
+								        catch (Exception)
 								        {
 									        try
 									        {
 										        dr[fldName] = DateTime.ParseExact(strDate, "dd.MM.yyyy", null);
 									        }
-									        catch (Exception e2)
+									        catch (Exception)
 									        {
 										        try
 										        {
 											        dr[fldName] = DateTime.ParseExact(strDate, "d.M.yyyy", null);
 										        }
-										        catch (Exception ex)
+										        catch (Exception)
 										        {
 											        dr[fldName] = DateTime.ParseExact(strDate, "yyyy-MM-dd", null);
 										        }

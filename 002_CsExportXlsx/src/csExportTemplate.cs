@@ -4,7 +4,6 @@ using System.Data;
 using ClosedXML.Excel;
 using ClosedXML.Report;
 using System.IO;
-using ClosedXML.Report;
 using VfpLibrary.Extensions.Strings;
 
 
