@@ -606,14 +606,14 @@ namespace CsExportXlsx
             get { return System.Drawing.ColorTranslator.ToHtml(cell.Style.Fill.BackgroundColor.Color); }
             set { cell.Style.Fill.BackgroundColor = XLColor.FromHtml(value); }
         }
-        public CellProxy SetFontColor(string chexValue)
+        public CellProxy SetFontColor(string cHexValue)
         {
-            cell.Style.Font.FontColor = XLColor.FromHtml(chexValue);
+            cell.Style.Font.FontColor = XLColor.FromHtml(cHexValue);
             return this;
         }
-        public CellProxy SetBackGroundColor(string chexValue)
+        public CellProxy SetBackGroundColor(string cHexValue)
         {
-            cell.Style.Fill.BackgroundColor = XLColor.FromHtml(chexValue);
+            cell.Style.Fill.BackgroundColor = XLColor.FromHtml(cHexValue);
             return this;
         }
         public CellProxy SetFontName(string cValue)

@@ -389,15 +389,15 @@ namespace CsExportXlsx
 
         //Metodos utilitarios
 
-        public ColumnProxy SetFontColor(string chexValue)
+        public ColumnProxy SetFontColor(string cHexValue)
         {
-            coll.Style.Font.FontColor = XLColor.FromHtml(chexValue);
+            coll.Style.Font.FontColor = XLColor.FromHtml(cHexValue);
             return this;
         }
 
-        public ColumnProxy SetBackGroundColor(string chexValue)
+        public ColumnProxy SetBackGroundColor(string cHexValue)
         {
-            coll.Style.Fill.BackgroundColor = XLColor.FromHtml(chexValue);
+            coll.Style.Fill.BackgroundColor = XLColor.FromHtml(cHexValue);
             return this;
         }
 

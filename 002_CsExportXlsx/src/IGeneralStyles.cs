@@ -14,7 +14,7 @@ namespace CsExportXlsx
         /// Colours are passed as strings, not XLColor, keeping ClosedXML colour types out of the
         /// callers.
         /// </summary>
-        void SetBackGroundColor(string chexValue);
+        void SetBackGroundColor(string cHexValue);
         string NumberFormat { get; set; }
         int NumberFormatId { get; set; }
 
@@ -23,7 +23,7 @@ namespace CsExportXlsx
         bool FontItalic { get; set; }
         bool FontStrikethrough { get; set; }
         int FontUnderline { get; set; }
-        void FontColor(string chexValue);
+        void FontColor(string cHexValue);
         string FontName { get; set; }
         double FontSize { get; set; }
 

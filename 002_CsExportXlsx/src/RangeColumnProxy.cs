@@ -91,14 +91,14 @@ namespace CsExportXlsx
 		{
 			return rangeColumn;
 		}
-		public RangeColumnProxy SetBackGroundColor(string chexValue)
+		public RangeColumnProxy SetBackGroundColor(string cHexValue)
 		{
-			rangeColumn.Style.Fill.BackgroundColor = XLColor.FromHtml(chexValue);
+			rangeColumn.Style.Fill.BackgroundColor = XLColor.FromHtml(cHexValue);
 			return this;
 		}
-		public RangeColumnProxy SetFontColor(string chexValue)
+		public RangeColumnProxy SetFontColor(string cHexValue)
 		{
-			rangeColumn.Style.Font.FontColor = XLColor.FromHtml(chexValue);
+			rangeColumn.Style.Font.FontColor = XLColor.FromHtml(cHexValue);
 			return this;
 		}
 		public string BackgroundColor

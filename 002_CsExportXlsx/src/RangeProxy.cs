@@ -351,9 +351,9 @@ namespace CsExportXlsx
         }
 
         // Method for SetFontColor
-        public RangeProxy SetFontColor(string chexValue)
+        public RangeProxy SetFontColor(string cHexValue)
         {
-            range.Style.Font.FontColor = XLColor.FromHtml(chexValue);
+            range.Style.Font.FontColor = XLColor.FromHtml(cHexValue);
             return this;
         }
 
@@ -365,9 +365,9 @@ namespace CsExportXlsx
         }
 
         // Method for SetBackGroundColor
-        public RangeProxy SetBackGroundColor(string chexValue)
+        public RangeProxy SetBackGroundColor(string cHexValue)
         {
-            range.Style.Fill.BackgroundColor = XLColor.FromHtml(chexValue);
+            range.Style.Fill.BackgroundColor = XLColor.FromHtml(cHexValue);
             return this;
         }
 

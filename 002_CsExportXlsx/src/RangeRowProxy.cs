@@ -111,15 +111,15 @@ namespace CsExportXlsx
         /// The colour string is parsed by XLColor.FromHtml, for example "#FF0000". Text it cannot
         /// parse throws, and the fill is left unchanged.
         /// </summary>
-        public RangeRowProxy SetBackGroundColor(string chexValue)
+        public RangeRowProxy SetBackGroundColor(string cHexValue)
         {
-            rangeRow.Style.Fill.BackgroundColor = XLColor.FromHtml(chexValue);
+            rangeRow.Style.Fill.BackgroundColor = XLColor.FromHtml(cHexValue);
             return this;
         }
 
-        public RangeRowProxy SetFontColor(string chexValue)
+        public RangeRowProxy SetFontColor(string cHexValue)
         {
-            rangeRow.Style.Font.FontColor = XLColor.FromHtml(chexValue);
+            rangeRow.Style.Font.FontColor = XLColor.FromHtml(cHexValue);
             return this;
         }
 

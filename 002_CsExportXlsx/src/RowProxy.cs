@@ -95,15 +95,15 @@ namespace CsExportXlsx
          return row.InsertRowsAbove( numberOfRows );
       }
 
-      public RowProxy SetBackGroundColor( string chexValue )
+      public RowProxy SetBackGroundColor( string cHexValue )
       {
-         row.Style.Fill.BackgroundColor = XLColor.FromHtml( chexValue );
+         row.Style.Fill.BackgroundColor = XLColor.FromHtml( cHexValue );
          return this;
       }
 
-      public RowProxy SetFontColor( string chexValue )
+      public RowProxy SetFontColor( string cHexValue )
       {
-         row.Style.Font.FontColor = XLColor.FromHtml( chexValue );
+         row.Style.Font.FontColor = XLColor.FromHtml( cHexValue );
          return this;
       }
 

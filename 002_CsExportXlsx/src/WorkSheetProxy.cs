@@ -352,14 +352,14 @@ namespace CsExportXlsx
             return oCell.GetValue<bool>();
         }
 
-        public void SetFontColor(string chexValue)
+        public void SetFontColor(string cHexValue)
         {
-            wSheet.Style.Font.FontColor = XLColor.FromHtml(chexValue);
+            wSheet.Style.Font.FontColor = XLColor.FromHtml(cHexValue);
         }
         public string BackgroundColor { get { return System.Drawing.ColorTranslator.ToHtml(wSheet.Style.Fill.BackgroundColor.Color); } set { wSheet.Style.Fill.BackgroundColor = XLColor.FromHtml(value); } }
-        public WorkSheetProxy SetBackGroundColor(string chexValue)
+        public WorkSheetProxy SetBackGroundColor(string cHexValue)
         {
-            wSheet.Style.Fill.BackgroundColor = XLColor.FromHtml(chexValue);
+            wSheet.Style.Fill.BackgroundColor = XLColor.FromHtml(cHexValue);
             return this;
         }
 
