@@ -119,8 +119,8 @@ namespace csExportDocx
             helper.activeSection = helper.documentModel.Sections.LastOrDefault();
             // GetOrAdd creates Normal in the document if it is missing, so the current style is
             // never null after loading.
-            var t = (ParagraphStyle)doc.Styles.GetOrAdd(StyleTemplateType.Normal);
-            helper.SetCurrentStyle(new ParagraphStyleProxy(helper, t));
+            var normalStyle = (ParagraphStyle)doc.Styles.GetOrAdd(StyleTemplateType.Normal);
+            helper.SetCurrentStyle(new ParagraphStyleProxy(helper, normalStyle));
 
             return helper;
         }
@@ -174,20 +174,17 @@ namespace csExportDocx
         /// </summary>
         public DocxLoadOptions CreateDocxLoadOptions()
         {
-            var data = new DocxLoadOptions();
-            return data;
+            return new DocxLoadOptions();
         }
 
         public DataSet CreateDataSet(string datasetname)
         {
-            DataSet dataSet = new DataSet(datasetname);
-            return dataSet;
+            return new DataSet(datasetname);
         }
 
         public DataTableProxy CreateDataTable(string tablename)
         {
-            DataTable dataTable = new DataTable(tablename);
-            return new DataTableProxy(this, dataTable);
+            return new DataTableProxy(this, new DataTable(tablename));
         }
 
         /// <summary>
@@ -216,14 +213,12 @@ namespace csExportDocx
 
         public PdfLoadOptions NewPdfLoadOptions()
         {
-            var model = new PdfLoadOptions();
-            return model;
+            return new PdfLoadOptions();
         }
 
         public TxtLoadOptions NewTxtLoadOptions()
         {
-            var model = new TxtLoadOptions();
-            return model;
+            return new TxtLoadOptions();
         }
 
         /// <summary>
@@ -568,11 +563,11 @@ namespace csExportDocx
                 // the earlier positions stay valid.
                 foreach (KeyValuePair<string, string> entry in mergeData)
                 {
-                    var refname = "{{" + entry.Key + "}}";
+                    var placeholder = "{{" + entry.Key + "}}";
                     var replacement = entry.Value;
                     // Find works on the paragraph's content range, so a placeholder split across
                     // runs can still be found.
-                    foreach (var found in paragraphNode.Content.Find(refname).Reverse().ToList())
+                    foreach (var found in paragraphNode.Content.Find(placeholder).Reverse().ToList())
                     {
                         found.LoadText(replacement ?? string.Empty);
                     }
@@ -721,20 +716,20 @@ namespace csExportDocx
             }
 
             // Style Title
-            var style = (ParagraphStyle)newDoc.Styles.GetOrAdd(StyleTemplateType.Title);
+            var titleStyle = (ParagraphStyle)newDoc.Styles.GetOrAdd(StyleTemplateType.Title);
             // GemBox sizes are in points, so the Title style here is 16 pt.
-            style.CharacterFormat.Size = 16;
+            titleStyle.CharacterFormat.Size = 16;
 
             // Style Heading1
-            var style1 = (ParagraphStyle)newDoc.Styles.GetOrAdd(StyleTemplateType.Heading1);
-            var style1org = (ParagraphStyle)documentModel.Styles.GetOrAdd(StyleTemplateType.Heading1);
+            var heading1Style = (ParagraphStyle)newDoc.Styles.GetOrAdd(StyleTemplateType.Heading1);
+            var originalHeading1Style = (ParagraphStyle)documentModel.Styles.GetOrAdd(StyleTemplateType.Heading1);
             // List formatting is cleared from Heading 1 and Heading 2 in the new document, so
             // imported headings lose their automatic numbering.
-            style1.ListFormat.ClearFormatting();
+            heading1Style.ListFormat.ClearFormatting();
 
             // Style Heading2
-            var style2 = (ParagraphStyle)newDoc.Styles.GetOrAdd(StyleTemplateType.Heading2);
-            style2.ListFormat.ClearFormatting();
+            var heading2Style = (ParagraphStyle)newDoc.Styles.GetOrAdd(StyleTemplateType.Heading2);
+            heading2Style.ListFormat.ClearFormatting();
 
             return new DocumentHelper(newDoc);
         }
@@ -2271,9 +2266,7 @@ namespace csExportDocx
             // Kopija se dodaje u dokument; originalni stil ostaje
             documentModel.Styles.Add(cloneStyle);
 
-            ParagraphStyleProxy newStyleProxy = new ParagraphStyleProxy(this, cloneStyle);
-
-            return newStyleProxy;
+            return new ParagraphStyleProxy(this, cloneStyle);
         }
 
         /// <summary>
@@ -2308,9 +2301,7 @@ namespace csExportDocx
                 paragraphStyle = new ParagraphStyle(styleName);
                 document.Styles.Add(paragraphStyle);
             }
-            var currentStyle = new ParagraphStyleProxy(this, paragraphStyle);
-
-            return currentStyle;
+            return new ParagraphStyleProxy(this, paragraphStyle);
         }
 
         /// <summary>
@@ -2388,8 +2379,7 @@ namespace csExportDocx
                 throw new InvalidOperationException("Dokument model nije inicijalizovan.");
 
             var newDocumentModel = documentModel.Clone(cloneDescendants);
-            var newHelper = new DocumentHelper(newDocumentModel);
-            return newHelper;
+            return new DocumentHelper(newDocumentModel);
         }
 
         /// <summary>
@@ -2704,14 +2694,14 @@ namespace csExportDocx
         /// <summary>
         /// Document-wide hyphenation settings. Words in all capitals are always left unhyphenated.
         /// </summary>
-        public DocumentHelper SetAutoHyphenation(bool enable, int _ConsecutiveHyphensLimit = 3)
+        public DocumentHelper SetAutoHyphenation(bool enable, int consecutiveHyphensLimit = 3)
         {
             if (documentModel == null)
                 throw new InvalidOperationException("Document model nije inicijalizovan.");
 
             HyphenationOptions options = documentModel.HyphenationOptions;
             options.AutoHyphenation = enable;
-            options.ConsecutiveHyphensLimit = _ConsecutiveHyphensLimit; // Maximum number of consecutive hyphenated lines
+            options.ConsecutiveHyphensLimit = consecutiveHyphensLimit; // Maximum number of consecutive hyphenated lines
             options.HyphenateCaps = false; // Ne hyphenate-uj reči sa svim velikim slovima
 
             return this;

@@ -87,9 +87,7 @@ namespace csExportDocx
 
             }
 
-            var dtProxy = new DataTableProxy(_helper, dataTable);
-
-            return dtProxy;
+            return new DataTableProxy(_helper, dataTable);
         }
         public static bool IsParagraphFontMonospace(Paragraph paragraph)
         {
